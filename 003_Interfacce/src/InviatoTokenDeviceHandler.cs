@@ -1,0 +1,7 @@
+namespace Interfacce
+{
+    /// <summary>
+    /// Reports whether sending the device token succeeded.
+    /// </summary>
+    public delegate void InviatoTokenDeviceHandler(bool esito);
+}

@@ -1,0 +1,22 @@
+namespace JalleNix
+{
+  /// <summary>
+  /// Control-panel command codes. 7 is not used. Keep the numbers fixed because commands are
+  /// identified by value.
+  /// </summary>
+  public enum TipoComandoCentrale
+  {
+    InserimentoTotale = 0,
+    DisinserimentoTotale = 1,
+    EsclusioneSensore = 2,
+    InserisciGruppo = 3,
+    DisinserisciGruppo = 4,
+    Scenario = 5,
+    InclusioneSensore = 6,
+    InserimentoParzialeGruppo = 8,
+    InserimentoIstantaneoGruppo = 9,
+    Polling = 10,
+    AttivazioneUscita = 11,
+    DisattivazioneUscita = 12
+  }
+}

@@ -1,0 +1,16 @@
+namespace JalleNix
+{
+  /// <summary>
+  /// Push kinds. Sconosciuto at 100 is what an unrecognised prefix becomes.
+  /// </summary>
+  public enum TipoNotificaPush
+  {
+    Evento = 1,
+    Centrale = 2,
+    Ticket = 3,
+    Intervento = 4,
+    PermessoOperatore = 5,
+    PianificaOperatore = 6,
+    Sconosciuto = 100
+  }
+}

@@ -1,0 +1,13 @@
+namespace TicketEnumerazioni
+{
+  /// <summary>
+  /// Priority. Higher values are more urgent, and 0 is invalid.
+  /// </summary>
+  public enum EnumPriorita
+  {
+    Bassa = 1,
+    Media = 2,
+    Alta = 3,
+    Urgente = 4
+  }
+}

@@ -1,0 +1,11 @@
+namespace TicketEnumerazioni
+{
+  /// <summary>
+  /// Article type. Merce is the default.
+  /// </summary>
+  public enum TipoArticolo
+  {
+    Merce = 0,
+    Servizio = 1,
+  }
+}

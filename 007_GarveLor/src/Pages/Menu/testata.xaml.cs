@@ -1,0 +1,67 @@
+using System;
+using System.Threading.Tasks;
+using Plugin.Connectivity;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using System.IO;
+using GarveLor.ViewModels;
+
+namespace GarveLor.Pages.Menu
+{
+    [Xamarin.Forms.Xaml.XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class IOSMenuAltroTab : ContentPage
+    {
+        /// <summary>
+        /// Tab page with the company logo and name above a menu list; the header content depends on
+        /// the online protocol.
+        /// </summary>
+        public IOSMenuAltroTab()
+        {
+            InitializeComponent();
+            Lista.ItemTapped += Tap;
+            GridLogo.IsVisible = true;
+            if (CyroLio.CostantiApp.UnitOfWork.ContestoOnline.Protocollo==2)
+            {
+                // Not awaited, so the constructor returns before the icon file is written; the
+                // logo and name are set later, and an exception here is not observed.
+                this.SettaDaDatiAzienda();
+            }
+            else
+            {
+                LogoImmagine.Source = App.ConvertImage(string.Empty, "icon");
+            }
+        }
+
+
+        private async Task SettaDaDatiAzienda()
+        {
+            var imgaziend = CyroLio.CostantiApp.UnitOfWork.ContestoOnline.DatiAzienda?.IconaAzienda;
+            var pathico = App.ConvertImage(string.Empty, "icon");
+           
+            if (!string.IsNullOrEmpty(imgaziend))
+            {
+                // Writes the base64 icon to "icona.png" in the local root folder, overwriting the
+                // previous one, so the path below refers to it.
+                await CyroLio.CostantiApp.UnitOfWork.ProviderLocale.WriteFileFromBase64("icona", imgaziend, ".png");
+                pathico = Path.Combine(CyroLio.CostantiApp.UnitOfWork.ProviderLocale.GetRootFolder(), "icona.png");
+            }
+            LogoImmagine.Source = ImageSource.FromFile(pathico) ;
+
+            // The XAML default name stays when the company name is null, empty or whitespace.
+            if (!string.IsNullOrWhiteSpace(CyroLio.CostantiApp.UnitOfWork.ContestoOnline.DatiAzienda?.NomeAzienda))
+            {
+                NomeAzienda.Text = CyroLio.CostantiApp.UnitOfWork.ContestoOnline.DatiAzienda?.NomeAzienda;
+            }
+        }
+
+        /// <summary>
+        /// Hands the tapped item to the view model's command; throws if BindingContext is not an
+        /// IOSMenuAltroViewModel.
+        /// </summary>
+        private void Tap(object sender, ItemTappedEventArgs e)
+        {
+            (this.BindingContext as IOSMenuAltroViewModel).Tap.Execute(e.Item);
+            return;
+        }
+    }
+}
