@@ -35,8 +35,8 @@ namespace Interfacce
         /// The overload without arguments logs in with whatever credentials the context already
         /// holds.
         /// </summary>
-        Task<(LoginWithCredentialsResult, string, string)> Login();
-        Task<(LoginWithCredentialsResult, string, string)> Login(string username, string password, string host);
+        Task<(LoginWithCredentialsResult, string accessToken, string refreshToken)> Login();
+        Task<(LoginWithCredentialsResult, string accessToken, string refreshToken)> Login(string username, string password, string host);
         /// <summary>
         /// Passing false for inizializzaParametriApplicazione skips loading application parameters.
         /// </summary>

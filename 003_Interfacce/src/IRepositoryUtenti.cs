@@ -20,7 +20,7 @@ namespace Interfacce
         Task ConfermaLetturaMessaggioAccesso();
 
         void SetSegnalazioni(List<SegnalazioneEsportata> segnalazioni);
-        Task<string> SendSegnalazioni(Guid? idCentrale, string messaggio, string titolo, Guid? idStorico, bool utenteFinale, string nomeUtenteDichiarato, Guid? idTicket, int tipoSelezionato, bool visibileCliente);
+        Task<string> SendSegnalazioni(Guid? idCentrale, string messaggio, string titolo, Guid? idStorico, bool utenteFinale, string nomeUtenteDichiarato, Guid? idTicket, int tipoSelezionato = 0, bool visibileCliente = true);
         Task<string> NuovoTicket(Guid? idCentrale, string messaggio, string titolo, Guid? idStorico, bool utenteFinale, string nomeUtenteDichiarato, Guid? idTicket, int tipoSelezionato, bool visibileCliente, List<AllegatoTicketEsportato> allegati);
         Task<List<TicketEsportato>> GetTicketCentrale(Guid idCentrale);
         Task<List<TicketEsportato>> GetTicketCliente(Guid idCliente);

@@ -24,7 +24,7 @@ namespace MobileDAL
         private static JsonSerializer _jsonSerializer = JsonSerializer.CreateDefault();
         private static HttpClientHandler _clientHandler = new HttpClientHandler();
 
-        public static async Task<T> Deserializza<T>(string funzione, string controller, string host, string parametri = "", int secondiTimeout = 45, bool usaXml = false, bool usaSsl = false, bool auth = false) where T : class
+        public static async Task<T> Deserializza<T>(string funzione, string controller, string host, string parametri = "", int secondiTimeout = 45, bool usaXml = false, bool usaSsl = false, bool auth = false, bool statoConnessione = true) where T : class
         {
             return await Deserializza<T>(GetPath(funzione, controller, host, parametri, usaSsl), secondiTimeout, usaXml, auth);
         }

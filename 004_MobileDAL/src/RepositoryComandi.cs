@@ -97,7 +97,7 @@ namespace MobileDAL
             
             var comando = new CreazioneCentrale()
             {
-                TipoRichiesta = (int)TipologiaCreazioneCentrale.CreazioneNuovaCentrale,
+                TipoRichiesta = (int)TipoRichiesta.CreazioneCentrale,
                 NomeCentrale = nomeCentrale,
                 Indirizzo = indirizzo,
                 IdPersonalizzato = idPersonalizzato,
@@ -150,7 +150,7 @@ namespace MobileDAL
             // the server this is a change.
             var comando = new CreazioneCentrale()
             {
-                TipoRichiesta = (int)TipologiaCreazioneCentrale.ModificaPerifericaComunicazione,
+                TipoRichiesta = (int)TipoRichiesta.ModificaPeriferica,
                 IdModello = modello.Id,
                 IdCentrale = idCentrale.ToString(),
                 TipoPerifericaComunicazione = tipoPeriferica.Id == -1 ? (int?)null : tipoPeriferica.Id,

@@ -464,7 +464,7 @@ namespace MobileDAL
         /// Same as SetLocalizzazioneDispositivo, but it also returns the raw response or the
         /// exception message so the caller can show the cause.
         /// </summary>
-        public async Task<(bool riuscito, string risultato)> SetLocalizzazioneDispositivoConErrore(InfoLocalizzazione localizzazione, IUnitOfWork uow)
+        public async Task<(bool, string)> SetLocalizzazioneDispositivoConErrore(InfoLocalizzazione localizzazione, IUnitOfWork uow)
         {
             try
             {
@@ -520,6 +520,10 @@ namespace MobileDAL
         public async Task SetDatiSalvati(bool salvato)
         {
         }
+
+        public Task<DatiAccesso> GetCredenziali() => throw new NotSupportedException();
+
+        public Task SetCredenziali(DatiAccesso dati) => throw new NotSupportedException();
 
         #region Permessi operatore
 

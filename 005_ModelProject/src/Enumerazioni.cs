@@ -8,7 +8,10 @@ namespace ModelProject
         Inserimento,
         Disinserimento,
         Permanenza,
-        Periodico
+        Periodico,
+        TestPeriodico = Periodico,
+        AllarmeRapina,
+        Manomissione
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ namespace ModelProject
         public string accessToken;
         public string refreshToken;
 
-        public EsitoLoginApp(LoginWithCredentialsResult success, string accessToken, string refreshToken)
+        public EsitoLoginApp(LoginWithCredentialsResult success, string accessToken = null, string refreshToken = null)
         {
             this.result = success;
             this.accessToken = accessToken;

@@ -178,7 +178,7 @@ namespace MobileDAL.OldRepositories
 
         }
 
-        public async Task<(bool risposta, string eccezione)> SetLocalizzazioneDispositivoConErrore(InfoLocalizzazione localizzazione, IUnitOfWork uow = null)
+        public async Task<(bool, string)> SetLocalizzazioneDispositivoConErrore(InfoLocalizzazione localizzazione, IUnitOfWork uow = null)
         {
             return (false, "Non implementato");
         }
@@ -255,7 +255,7 @@ namespace MobileDAL.OldRepositories
         {
         }
 
-        public async Task<(string username, string password)> LoginFromRefreshToken()
+        public async Task<(string accessToken, string refreshToken)> LoginFromRefreshToken()
         {
             return (null, null);
         }

@@ -9,5 +9,15 @@ namespace JalleNix
     BadRequest = 2,
     BadGateway = 3,
     Error = 4,
+    Ok = Success,
+    Granted = Success,
+    Successfull = Success,
+    Denied = BadRequest,
+    WrongCredentials = BadRequest,
+    InvalidUrl = BadGateway,
+    ServerUnreachable = BadGateway,
+    NotConnected = Error,
+    WifiUnreachable = Error,
+    IpNoAuth = 5,
   }
 }

@@ -17,6 +17,17 @@ namespace JalleNix
     InserimentoIstantaneoGruppo = 9,
     Polling = 10,
     AttivazioneUscita = 11,
-    DisattivazioneUscita = 12
+    DisattivazioneUscita = 12,
+    InseritoTotale = InserimentoTotale,
+    DisinseritoTotale = DisinserimentoTotale,
+    IncludiZona = InclusioneSensore,
+    EscludiZona = EsclusioneSensore,
+    Inserito = InserisciGruppo,
+    Disinserito = DisinserisciGruppo,
+    InseritoParziale = InserimentoParzialeGruppo,
+    InseritoIstantaneo = InserimentoIstantaneoGruppo,
+    On = AttivazioneUscita,
+    Off = DisattivazioneUscita,
+    InvioCodice = 13
   }
 }

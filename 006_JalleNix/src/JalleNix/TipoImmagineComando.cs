@@ -14,5 +14,14 @@ namespace JalleNix
     Esclusione = 6,
     Attiva = 7,
     Disattiva = 8,
+    None = Sconosciuto,
+    Inserito = Inserimento,
+    InseritoParziale = InserimentoParziale,
+    InseritoIstantaneo = InserimentoIstantaneo,
+    Disinserito = Disinserimento,
+    IncludiZona = Inclusione,
+    EscludiZona = Esclusione,
+    On = Attiva,
+    Off = Disattiva,
   }
 }

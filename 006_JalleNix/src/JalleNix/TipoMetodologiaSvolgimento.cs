@@ -11,6 +11,7 @@ namespace JalleNix
     [Display(Description = "Sconosciuto", Name = "Sconosciuto")] Sconosciuto = 0,
     [Display(Description = "Sul posto", Name = "Sul posto")] SulPosto = 1,
     [Display(Description = "In laboratorio", Name = "In laboratorio")] InLaboratorio = 2,
-    [Display(Description = "Teleassistenza", Name = "Teleassistenza")] Teleassistenza = 3
+    [Display(Description = "Teleassistenza", Name = "Teleassistenza")] Teleassistenza = 3,
+    Imposta = Sconosciuto
   }
 }

@@ -11,6 +11,8 @@ namespace JalleNix
     Intervento = 4,
     PermessoOperatore = 5,
     PianificaOperatore = 6,
+    Collega = PianificaOperatore,
+    Perimetrale = 7,
     Sconosciuto = 100
   }
 }

@@ -15,6 +15,7 @@ namespace TicketEnumerazioni
     [Display(Description = "Da sede operatore", Name = "Da sede")] DaSedeOperatore = 100,
     [Display(Description = "Da ultimo intervento + ritorno sede operatore", Name = "Da ultimo intervento + ritorno sede operatore")] UltimoInterventoPiuRitornoSedeOperatore = 101,
     [Display(Description = "Da sede operatore + ritorno", Name = "Da sede operatore + ritorno")] DaSedeOperatorePiuRitorno = 102,
-    [Display(Description = "Non calcolare", Name = "Non calcolare")] NonCalcolare = 200
+    [Display(Description = "Non calcolare", Name = "Non calcolare")] NonCalcolare = 200,
+    CalcoloNecessario = 201
   }
 }

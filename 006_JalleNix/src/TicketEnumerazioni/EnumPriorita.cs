@@ -8,6 +8,7 @@ namespace TicketEnumerazioni
     Bassa = 1,
     Media = 2,
     Alta = 3,
-    Urgente = 4
+    Urgente = 4,
+    Critica = Urgente
   }
 }

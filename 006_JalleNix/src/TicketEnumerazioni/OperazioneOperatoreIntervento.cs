@@ -10,5 +10,9 @@ namespace TicketEnumerazioni
     Sospendi = 3,
     PresaInCarico = 4,
     Scarica = 5,
+    Inizio = Inizia,
+    Sospenso = Sospendi,
+    Scarico = Scarica,
+    PartecipanteAssegnato = PresaInCarico,
   }
 }

@@ -13,6 +13,10 @@ namespace TicketEnumerazioni
     [Display(Description = "Web", Name = "Web")] Web = 3,
     [Display(Description = "Ufficio", Name = "Ufficio")] Ufficio = 4,
     [Display(Description = "PSS Manuale", Name = "PSS Manuale")] PssManuale = 5,
-    [Display(Description = "Scadenza", Name = "Scadenza")] Scadenza = 6
+    [Display(Description = "Scadenza", Name = "Scadenza")] Scadenza = 6,
+    AppDipendente = App,
+    AppAndroid = App,
+    DaApp = App,
+    SmartSecurity = 7
   }
 }

@@ -10,6 +10,7 @@ namespace TicketEnumerazioni
     [Display(Description = "Non impostato", Name = "Non impostato")] NonImpostato = 0,
     [Display(Description = "Funzionante", Name = "Funzionante")] Funzionante = 1,
     [Display(Description = "Provvisorio", Name = "Provvisorio")] Provvisorio = 2,
-    [Display(Description = "Asportato", Name = "Asportato")] Asportato = 3
+    [Display(Description = "Asportato", Name = "Asportato")] Asportato = 3,
+    Imposta = NonImpostato
   }
 }

@@ -11,6 +11,11 @@ namespace TicketEnumerazioni
     Aperto = 1,
     [Display(Description = "Preso in carico", Name = "Preso in carico")] PresoInCarico = 2,
     [Display(Description = "Intervento pianificato", Name = "Intervento pianificato")] InterventoPianificato = 3,
-    Chiuso = 4
+    Chiuso = 4,
+    Richiesta = Aperto,
+    Lavorazione = PresoInCarico,
+    Attesa = InterventoPianificato,
+    Completato = Chiuso,
+    Sospeso = 5
   }
 }

@@ -11,6 +11,8 @@ namespace TicketEnumerazioni
     Intervento = 3,
     Operatore = 4,
     Azione = 5,
-    PassaggioCentrale = 11
+    PassaggioCentrale = 11,
+    Passaggio = PassaggioCentrale,
+    Ticket = 12
   }
 }

@@ -8,7 +8,6 @@ using ColorConverters;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using ModelProject;
-using JalleNix.Enumerators;
 using CyroLio.ViewModelsBase.Utente;
 
 namespace CyroLio.ViewModelsBase.Centrali

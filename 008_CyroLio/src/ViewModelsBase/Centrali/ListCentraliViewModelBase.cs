@@ -7,7 +7,6 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using ModelProject;
-using JalleNix.Enumerators;
 
 namespace CyroLio.ViewModelsBase.Centrali
 {

@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using ModelProject;
 using ModelProject.Bidirezionalita;
-using CyroLio.Resources.i18n;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight.Command;
 using ModelProject;
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using CyroLio.ViewModelsBase.Centrali.Comandi;
