@@ -1,13 +1,13 @@
 namespace JalleNix
 {
   /// <summary>
-  /// What a panel command asks for before it is sent, compared with Comando.TipoRichiestaCodice:
-  /// Nessuna only a confirmation, any value in between the code alone, UsernameEprefisso and
-  /// above a username and a code.
+  /// What a panel command asks for, as the values of Comando.TipoRichiestaCodice: Nessuna (0) only
+  /// a confirmation, 1 and 2 the code alone, UsernameEprefisso (3, varies by user) and above a
+  /// username and a code.
   /// </summary>
   public enum TipoRichiestaPassword
   {
     Nessuna = 0,
-    UsernameEprefisso = 2
+    UsernameEprefisso = 3
   }
 }
