@@ -1,7 +1,6 @@
 using GarveLor.Localization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GarveLor.Helpers.MyConvertersHelper;
 
 namespace GarveLor.UserControls
 {

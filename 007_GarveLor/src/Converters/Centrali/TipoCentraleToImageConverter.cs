@@ -91,8 +91,8 @@ namespace GarveLor.Converters.Centrali
 
             // The image is looked up in the "Impianti" folder; a new code needs its image file
             // added there.
-            return App.ConvertImage(cartella: "Impianti",
-                                            nome_file: $"impianto_{_image}");
+            return App.ConvertImage(folder: "Impianti",
+                                            file: $"impianto_{_image}");
 
         }
 

@@ -26,8 +26,8 @@ namespace GarveLor.Converters.Gruppi
                 _image = "gruppo_disinserimento";
             }
 
-            return App.ConvertImage(cartella: "Gruppi",
-                                            nome_file: _image);
+            return App.ConvertImage(folder: "Gruppi",
+                                            file: _image);
         }
 
         public object ConvertBack(object value, Type targetType,

@@ -1,7 +1,6 @@
 using GarveLor.Localization;
 using Acr.UserDialogs;
 using GarveLor.Pages.Centrali.Centrale;
-using GarveLor.Utilities.Functions;
 using GarveLor.ViewModels;
 using GarveLor.ViewModels.Centrali;
 using GarveLor.ViewModels.Centrali.Comandi;
@@ -9,7 +8,6 @@ using GarveLor.ViewModels.Centrali.Eventi;
 using GarveLor.ViewModels.Centrali.Gruppi;
 using GarveLor.ViewModels.Centrali.Sensori;
 using GarveLor.ViewModels.Expand;
-using GarveLor.Views.Centrali.Eventi;
 using CyroLio;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

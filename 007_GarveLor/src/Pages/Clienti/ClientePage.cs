@@ -1,5 +1,4 @@
 using GarveLor.Pages.Centrali;
-using GarveLor.Styles;
 using System;
 using Xamarin.Forms;
 

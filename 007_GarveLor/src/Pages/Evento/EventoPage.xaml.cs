@@ -1,6 +1,5 @@
 using Acr.UserDialogs;
 using GarveLor.ViewModels.Centrali.Eventi;
-using GarveLor.ViewModels.UI;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using GarveLor.Generale;
 using GarveLor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

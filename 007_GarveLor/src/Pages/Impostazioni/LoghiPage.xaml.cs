@@ -1,11 +1,8 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using InterfacceStd;
-using CyroLioStd.ViewModels;
 using GarveLor.ViewModels;
 using GarveLor.Localization;
 using DevExpress.XamarinForms.Scheduler;
-using GarveLor.Classes;
 
 namespace GarveLor.Pages.Impostazioni
 {

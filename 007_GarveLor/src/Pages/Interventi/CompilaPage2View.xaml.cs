@@ -1,7 +1,5 @@
 using dotMorten.Xamarin.Forms;
 using ModelProject;
-using ModelProject.DB;
-using GarveLor.Enums;
 using GarveLor.Localization;
 using GarveLor.ViewModels.Intereventi;
 using System;

@@ -1,6 +1,4 @@
 using System;
-using GarveLor.Interfaces.Models;
-using GarveLor.ViewModels.Common.Assistenza;
 using GarveLor.ViewModels.Intereventi;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

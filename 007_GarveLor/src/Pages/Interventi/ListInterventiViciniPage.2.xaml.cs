@@ -2,7 +2,6 @@ using GarveLor.Converters;
 using GarveLor.Converters.Interventi;
 using GarveLor.Helpers;
 using GarveLor.Localization;
-using GarveLor.Pages.ViewModel;
 using Xamarin.Forms;
 
 namespace GarveLor.Pages.Interventi

@@ -1,4 +1,4 @@
-using GarveLor.ViewModels.Interventi;
+using GarveLor.ViewModels.Intereventi;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -19,7 +19,7 @@ namespace GarveLor.Pages.Interventi
             // Binding by path only; the command resolves against the page BindingContext, which
             // the toolbar item inherits, so it stays null until a view model is assigned.
             btAddVerifiche.SetBinding(ToolbarItem.CommandProperty,
-               nameof(ScegliManutenzioniViewModel.VerificheScelte));
+               nameof(ScegliArticoliViewModel.VerificheScelte));
 
             // Added in code rather than XAML after InitializeComponent.
             ToolbarItems.Add(btAddVerifiche);

@@ -23,6 +23,7 @@ using GarveLor.ViewModels.Ticket;
 using GarveLor.Pages.Ticket;
 using GarveLor.ViewModels.Centrali;
 using GarveLor.ViewModels;
+using CyroLio;
 using static CyroLio.CostantiApp;
 
 namespace GarveLor.Pages.Root  {

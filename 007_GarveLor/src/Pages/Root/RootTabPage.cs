@@ -7,6 +7,7 @@ using GarveLor.ViewModels.Intereventi;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using CyroLio;
 using static CyroLio.CostantiApp;
 using GarveLor.ViewModels.Centrali.Eventi;
 using GarveLor.ViewModels.Tecnico;

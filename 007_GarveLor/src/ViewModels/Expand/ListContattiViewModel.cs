@@ -3,8 +3,6 @@ using System.Threading.Tasks;
 using GarveLor.Helpers;
 using CyroLio.ViewModelsBase.Contatti;
 using CyroLio.ViewModelsBase.Intereventi;
-using CyroLio.ViewModelsBase.PPSCentrali;
-using CyroLio.ViewModelsBase.Serricature;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

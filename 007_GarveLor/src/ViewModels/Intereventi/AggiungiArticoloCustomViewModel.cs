@@ -2,12 +2,8 @@ using System;
 using System.Threading.Tasks;
 using ModelProject;
 using GarveLor.Localization;
-using GarveLor.Pages.Serricature;
 using CyroLio.Helpers;
-using CyroLio.ViewModelsBase.Interfaces;
 using CyroLio.ViewModelsBase.Intereventi;
-using CyroLio.ViewModelsBase.Misuratori;
-using CyroLio.ViewModelsBase.Serricature;
 using TicketEnumerazioni;
 using Xamarin.Forms;
 

@@ -1,18 +1,11 @@
 using System;
 using System.Threading.Tasks;
 using GarveLor.Localization;
-using CyroLio.Cache;
-using CyroLio.Enumerazioni;
 using CyroLio.Helpers;
-using CyroLio.ViewModelsBase.Interfaces;
 using CyroLio.ViewModelsBase.Intereventi;
-using CyroLio.ViewModelsBase.Misuratori;
-using CyroLio.ViewModelsBase.Serricature;
 using TicketEnumerazioni;
 using Xamarin.Forms;
 using ModelProject;
-using GarveLor.Pages.Misuratori;
-using GarveLor.Pages.Serricature;
 using GarveLor.Pages.Interventi;
 
 namespace GarveLor.ViewModels.Intereventi

@@ -3,10 +3,7 @@ using ModelProject;
 using GarveLor.Localization;
 using GarveLor.Pages.Interventi;
 using CyroLio.Helpers;
-using CyroLio.ViewModelsBase.Interfaces;
 using CyroLio.ViewModelsBase.Intereventi;
-using CyroLio.ViewModelsBase.Misuratori;
-using CyroLio.ViewModelsBase.Serricature;
 using TicketEnumerazioni;
 using Xamarin.Forms;
 

@@ -3,16 +3,11 @@ using ModelProject;
 using GarveLor.Localization;
 using GarveLor.Pages.Expand;
 using GarveLor.Pages.Interventi;
-using GarveLor.Pages.PPSCentrali.ExpandTabbed;
 using GarveLor.Pages.Root;
 using GarveLor.ViewModels.Expand;
-using GarveLor.ViewModels.PPSCentrali.ExpandTabbed;
 using CyroLio;
 using CyroLio.Helpers;
-using CyroLio.ViewModelsBase.Interfaces;
 using CyroLio.ViewModelsBase.Intereventi;
-using CyroLio.ViewModelsBase.Misuratori;
-using CyroLio.ViewModelsBase.Serricature;
 using TicketEnumerazioni;
 using Xamarin.Forms;
 

@@ -1,11 +1,7 @@
 using System.Threading.Tasks;
 using GarveLor.Localization;
-using GarveLor.Pages.Serricature;
 using CyroLio.Helpers;
-using CyroLio.ViewModelsBase.Interfaces;
 using CyroLio.ViewModelsBase.Intereventi;
-using CyroLio.ViewModelsBase.Misuratori;
-using CyroLio.ViewModelsBase.Serricature;
 using TicketEnumerazioni;
 using Xamarin.Forms;
 

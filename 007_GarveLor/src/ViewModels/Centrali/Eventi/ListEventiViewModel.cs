@@ -1,6 +1,5 @@
 using ModelProject;
 using GarveLor.Pages.Centrali.Centrale;
-using GarveLor.Pages.Eventi;
 using GarveLor.Pages.Evento;
 using GarveLor.Pages.Root;
 using CyroLio;

@@ -1,6 +1,5 @@
 using System;
 using CyroLio.ViewModelsBase.Centrali.Gruppi;
-using DatiComuni.Localization;
 using System.Threading.Tasks;
 using System.Linq;
 using GarveLor.ViewModels.Centrali.Comandi;

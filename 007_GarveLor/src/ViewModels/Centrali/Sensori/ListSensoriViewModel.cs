@@ -5,7 +5,6 @@ using System;
 using Xamarin.Forms;
 using ModelProject;
 using System.Threading.Tasks;
-using DatiComuni.Localization;
 
 namespace GarveLor.ViewModels.Centrali.Sensori
 {

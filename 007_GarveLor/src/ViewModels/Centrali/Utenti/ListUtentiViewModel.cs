@@ -1,8 +1,6 @@
 using System;
 using CyroLio.ViewModelsBase.Centrali.Utenti;
 using Xamarin.Forms;
-using UtilitiesStd;
-using UtilitiesXamarin;
 using GarveLor.Localization;
 using System.Threading.Tasks;
 

@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using Xamarin.Forms;
+
+namespace GarveLor.Converters
+{
+    public class ListToBoolConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // True when the list holds at least one item; null gives false.
+            return value is IEnumerable lista && lista.GetEnumerator().MoveNext();
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

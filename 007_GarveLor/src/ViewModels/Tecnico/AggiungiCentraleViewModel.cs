@@ -1,0 +1,37 @@
+using System.Threading.Tasks;
+using CyroLio.ViewModelsBase.Tecnico;
+using GarveLor.Localization;
+using Xamarin.Forms;
+
+namespace GarveLor.ViewModels.Tecnico
+{
+    public class AggiungiCentraleViewModel : AggiungiCentraleViewModelBase
+    {
+        private readonly Page _page;
+
+        public AggiungiCentraleViewModel(Page page) : base()
+        {
+            _page = page;
+        }
+
+        protected override void GoBack()
+        {
+            _page.Navigation.PopAsync();
+        }
+
+        protected override async Task NavigaIndietro()
+        {
+            await _page.Navigation.PopAsync();
+        }
+
+        protected override async Task ShowInternetAssente()
+        {
+            await App.ShowInternetAssente(_page);
+        }
+
+        protected override async Task MostraMessaggio(string titolo, string messaggio)
+        {
+            await _page.DisplayAlert(titolo, messaggio, TextResources.Ok);
+        }
+    }
+}
