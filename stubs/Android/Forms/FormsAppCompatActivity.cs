@@ -1,0 +1,200 @@
+// Stand-in for Xamarin.Forms.Platform.Android's FormsAppCompatActivity, the renderers' part of
+// the page life cycle, ViewRenderer and ElementChangedEventArgs. No page is drawn: the pages
+// that become visible get SendAppearing (and are printed), those hidden SendDisappearing.
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Android.App;
+using Android.Headless;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public class FormsAppCompatActivity : Activity
+    {
+        private bool _inPausa;
+
+        /// <summary>Makes the app current, shows its MainPage and starts it (SendStart).</summary>
+        protected void LoadApplication(Xamarin.Forms.Application application)
+        {
+            Xamarin.Forms.Application.Current = application;
+            PageLifecycle.Attach(application);
+            application.SendStart();
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            if (_inPausa)
+                Xamarin.Forms.Application.Current?.SendResume();
+            _inPausa = false;
+        }
+
+        protected override void OnStop()
+        {
+            base.OnStop();
+            _inPausa = true;
+            Xamarin.Forms.Application.Current?.SendSleep();
+        }
+    }
+
+    /// <summary>
+    /// Which pages are on screen: the top modal page, else MainPage, and inside it the current
+    /// page of a NavigationPage or TabbedPage, the flyout and detail of a FlyoutPage. Every change
+    /// of those is followed by SendDisappearing to the pages gone and SendAppearing to the new.
+    /// </summary>
+    internal static class PageLifecycle
+    {
+        private static readonly HashSet<string> _proprieta = new HashSet<string> { "MainPage", "CurrentPage", "Detail", "Flyout", "Master", "IsPresented" };
+        private static readonly HashSet<BindableObject> _osservati = new HashSet<BindableObject>();
+        private static Xamarin.Forms.Application _app;
+        private static List<Page> _visibili = new List<Page>();
+        private static bool _inCorso;
+        private static bool _daRifare;
+
+        public static Page VisiblePage
+        {
+            get
+            {
+                var pagina = Radice();
+                while (true)
+                {
+                    switch (pagina)
+                    {
+                        case NavigationPage n:
+                            pagina = n.CurrentPage;
+                            continue;
+                        case FlyoutPage f:
+                            pagina = f.IsPresented ? f.Flyout : f.Detail;
+                            continue;
+                        case TabbedPage t:
+                            pagina = t.CurrentPage;
+                            continue;
+                    }
+                    return pagina;
+                }
+            }
+        }
+
+        public static void Attach(Xamarin.Forms.Application app)
+        {
+            if (_app != null)
+            {
+                _app.ModalPushed -= Cambiato;
+                _app.ModalPopped -= Cambiato;
+            }
+            _app = app;
+            _visibili = new List<Page>();
+            app.ModalPushed += Cambiato;
+            app.ModalPopped += Cambiato;
+            Osserva(app);
+            Aggiorna();
+        }
+
+        private static void Cambiato(object sender, System.EventArgs e) => Aggiorna();
+
+        private static void Osserva(BindableObject oggetto)
+        {
+            if (_osservati.Add(oggetto))
+                oggetto.PropertyChanged += (s, e) =>
+                {
+                    if (_proprieta.Contains(e.PropertyName) && (s == _app || _visibili.Contains(s)))
+                        Aggiorna();
+                };
+        }
+
+        private static Page Radice() => _app?.NavigationProxy.ModalStack.LastOrDefault() ?? _app?.MainPage;
+
+        private static void Raccogli(Page pagina, List<Page> visibili)
+        {
+            if (pagina == null)
+                return;
+            visibili.Add(pagina);
+            switch (pagina)
+            {
+                case NavigationPage n:
+                    Raccogli(n.CurrentPage, visibili);
+                    break;
+                case FlyoutPage f:
+                    Raccogli(f.Flyout, visibili);
+                    Raccogli(f.Detail, visibili);
+                    break;
+                case TabbedPage t:
+                    Raccogli(t.CurrentPage, visibili);
+                    break;
+            }
+        }
+
+        private static void Aggiorna()
+        {
+            if (!Ui.IsUiThread)
+            {
+                Ui.Post(Aggiorna);
+                return;
+            }
+            if (_inCorso)
+            {
+                _daRifare = true;
+                return;
+            }
+            _inCorso = true;
+            try
+            {
+                do
+                {
+                    _daRifare = false;
+                    var nuovi = new List<Page>();
+                    Raccogli(Radice(), nuovi);
+                    var vecchi = _visibili;
+                    _visibili = nuovi;
+                    foreach (var pagina in vecchi.Where(p => !nuovi.Contains(p)))
+                        pagina.SendDisappearing();
+                    foreach (var pagina in nuovi.Where(p => !vecchi.Contains(p)))
+                    {
+                        Osserva(pagina);
+                        if (!(pagina is NavigationPage || pagina is FlyoutPage || pagina is TabbedPage))
+                            Ui.PageShown(pagina);
+                        pagina.SendAppearing();
+                    }
+                }
+                while (_daRifare);
+            }
+            finally
+            {
+                _inCorso = false;
+            }
+        }
+    }
+
+    public class ElementChangedEventArgs<TElement> : System.EventArgs where TElement : Element
+    {
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement)
+        {
+            OldElement = oldElement;
+            NewElement = newElement;
+        }
+
+        public TElement OldElement { get; }
+        public TElement NewElement { get; }
+    }
+
+    /// <summary>A custom renderer's base: a native view group for a Forms view.</summary>
+    public class ViewRenderer : global::Android.Views.ViewGroup
+    {
+        public ViewRenderer(global::Android.Content.Context context) : base(context)
+        {
+        }
+
+        public View Element { get; private set; }
+
+        public void SetElement(View element)
+        {
+            var vecchio = Element;
+            Element = element;
+            OnElementChanged(new ElementChangedEventArgs<View>(vecchio, element));
+        }
+
+        protected virtual void OnElementChanged(ElementChangedEventArgs<View> e)
+        {
+        }
+    }
+}
