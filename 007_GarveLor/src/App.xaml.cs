@@ -12,6 +12,10 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using dotMorten.Xamarin.Forms;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+// Every page's XAML is compiled and checked at build time (XamlC).
+[assembly: XamlCompilation(XamlCompilationOptions.Compile)]
 
 namespace GarveLor
 {    

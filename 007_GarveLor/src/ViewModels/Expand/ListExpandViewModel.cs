@@ -10,7 +10,6 @@ using GarveLor.Pages.Ticket;
 using GarveLor.ViewModels.Centrali;
 using GarveLor.ViewModels.Intereventi;
 using GarveLor.ViewModels.Ticket;
-using GarveLor.ViewModels.Utenti;
 using CyroLio;
 using CyroLio.ViewModelsBase.Centrali.Comandi;
 using CyroLio.ViewModelsBase.Centrali.Expand;

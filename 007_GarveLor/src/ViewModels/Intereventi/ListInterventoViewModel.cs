@@ -66,6 +66,11 @@ namespace GarveLor.ViewModels.Intereventi
             await App.ShowInternetAssente(_page);
         }
 
+        protected override async void MostraMessaggio(string messaggio, string titolo)
+        {
+            await _page?.DisplayAlert(titolo, messaggio, TextResources.Ok);
+        }
+
         public override async void ExeTap(InterventoEsportato intervento)
         {
             var interventoPage = new InterventoPage(){Title = intervento.Titolo};

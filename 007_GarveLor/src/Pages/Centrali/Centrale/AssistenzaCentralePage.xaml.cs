@@ -23,6 +23,15 @@ namespace GarveLor.Pages.Centrali.Centrale
             ti.SetBinding(ToolbarItem.CommandProperty, "Invia");
 
             ToolbarItems.Add(ti);
+
+            // The attachments of the ticket being written (photos from the camera or gallery).
+            ToolbarItem allegati = new ToolbarItem()
+            {
+                IconImageSource = App.ConvertImage("Action", "action_camera")
+            };
+            allegati.SetBinding(ToolbarItem.CommandProperty, "ApriAllegati");
+
+            ToolbarItems.Add(allegati);
         }
     }
 }

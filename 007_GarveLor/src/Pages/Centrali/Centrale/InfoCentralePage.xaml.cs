@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GarveLor.Pages.Centrali.Centrale
 {
-    [XamlFilePath("Pages\\Expand\\InfoCentralePage.xaml")]
     public partial class InfoCentralePage : ContentPage
     {
         public InfoCentralePage()
