@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using MobileDAL.Dati;
 using GarveLor.Pages.Expand.UtilVideo;
 using Plugin.CurrentActivity;
 using GarveLor;

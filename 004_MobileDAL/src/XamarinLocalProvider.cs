@@ -157,13 +157,16 @@ namespace ProgettoFileLocaliXamarin
 
         #region Lettura e scrittura JSON
 
+        // The files are read and written on a worker thread, off the caller's (UI) thread; nothing
+        // here resumes on the caller's thread, so SetFiltraggio can wait for its write.
+
         private async Task<T> Leggi<T>(string nomeFile)
         {
             var percorso = Path.Combine(GetRootFolder(), nomeFile);
-            await Accesso.WaitAsync();
+            await Accesso.WaitAsync().ConfigureAwait(false);
             try
             {
-                return File.Exists(percorso) ? JsonConvert.DeserializeObject<T>(File.ReadAllText(percorso)) : default(T);
+                return await Task.Run(() => File.Exists(percorso) ? JsonConvert.DeserializeObject<T>(File.ReadAllText(percorso)) : default(T)).ConfigureAwait(false);
             }
             finally
             {
@@ -174,10 +177,10 @@ namespace ProgettoFileLocaliXamarin
         private async Task Scrivi<T>(string nomeFile, T dati)
         {
             var percorso = Path.Combine(GetRootFolder(), nomeFile);
-            await Accesso.WaitAsync();
+            await Accesso.WaitAsync().ConfigureAwait(false);
             try
             {
-                File.WriteAllText(percorso, JsonConvert.SerializeObject(dati));
+                await Task.Run(() => File.WriteAllText(percorso, JsonConvert.SerializeObject(dati))).ConfigureAwait(false);
             }
             finally
             {

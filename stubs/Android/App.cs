@@ -340,6 +340,8 @@ namespace Android.App
 
             public Builder SetIconAttribute(int attrId) => this;
 
+            public Builder SetInverseBackgroundForced(bool useInverseBackground) => this;
+
             public AlertDialog Create() => new AlertDialog(this);
         }
     }

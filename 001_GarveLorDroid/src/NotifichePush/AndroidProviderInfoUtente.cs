@@ -11,7 +11,6 @@ using Android.Provider;
 using Android.Telephony;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
-using DevExpress.Data.Utils;
 using LibreriaComunicazioneComandi.ModelliComandi;
 using Microsoft.AppCenter.Analytics;
 using ModelProject;

@@ -41,6 +41,7 @@ namespace Xamarin.Forms.Platform.Android
     /// Which pages are on screen: the top modal page, else MainPage, and inside it the current
     /// page of a NavigationPage or TabbedPage, the flyout and detail of a FlyoutPage. Every change
     /// of those is followed by SendDisappearing to the pages gone and SendAppearing to the new.
+    /// A page shown is platform-enabled (as by its renderer), so its dialogs are sent from then on.
     /// </summary>
     internal static class PageLifecycle
     {
@@ -151,6 +152,7 @@ namespace Xamarin.Forms.Platform.Android
                     foreach (var pagina in nuovi.Where(p => !vecchi.Contains(p)))
                     {
                         Osserva(pagina);
+                        pagina.IsPlatformEnabled = true;
                         if (!(pagina is NavigationPage || pagina is FlyoutPage || pagina is TabbedPage))
                             Ui.PageShown(pagina);
                         pagina.SendAppearing();
