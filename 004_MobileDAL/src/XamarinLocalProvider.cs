@@ -157,11 +157,14 @@ namespace ProgettoFileLocaliXamarin
 
         #region Lettura e scrittura JSON
 
-        // The files are read and written on a worker thread, off the caller's (UI) thread; nothing
-        // here resumes on the caller's thread, so SetFiltraggio can wait for its write.
+        // The files are read and written on a worker thread, off the caller's (UI) thread; after
+        // that nothing resumes on the caller's thread, so SetFiltraggio can wait for its write.
+        // A read always returns to its caller first, so a page already set is shown before the
+        // stored data arrive.
 
         private async Task<T> Leggi<T>(string nomeFile)
         {
+            await Task.Yield();
             var percorso = Path.Combine(GetRootFolder(), nomeFile);
             await Accesso.WaitAsync().ConfigureAwait(false);
             try

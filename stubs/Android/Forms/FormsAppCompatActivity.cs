@@ -149,14 +149,16 @@ namespace Xamarin.Forms.Platform.Android
                     _visibili = nuovi;
                     foreach (var pagina in vecchi.Where(p => !nuovi.Contains(p)))
                         pagina.SendDisappearing();
-                    foreach (var pagina in nuovi.Where(p => !vecchi.Contains(p)))
+                    var comparse = nuovi.Where(p => !vecchi.Contains(p)).ToList();
+                    foreach (var pagina in comparse)
                     {
                         Osserva(pagina);
                         pagina.IsPlatformEnabled = true;
                         if (!(pagina is NavigationPage || pagina is FlyoutPage || pagina is TabbedPage))
                             Ui.PageShown(pagina);
-                        pagina.SendAppearing();
                     }
+                    foreach (var pagina in comparse)
+                        pagina.SendAppearing();
                 }
                 while (_daRifare);
             }
