@@ -84,6 +84,9 @@ namespace Xamarin.Forms.Platform.Android
                 _app.ModalPopped -= Cambiato;
             }
             _app = app;
+            // The pages of an app replaced (a new start) are off the screen.
+            foreach (var pagina in _visibili)
+                pagina.SendDisappearing();
             _visibili = new List<Page>();
             app.ModalPushed += Cambiato;
             app.ModalPopped += Cambiato;
