@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Android.Content;
 using Android.Headless;
 using GarveLor.Droid;
+using GarveLor.Pages.Menu;
+using GarveLor.Pages.Root;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using ModelProject;
@@ -87,6 +89,19 @@ namespace GarveLor.Tests
             await Attendi(() => Ui.Dialogs.Any(d => (d.Title + " " + d.Message).Contains(testo)));
             return Ui.Dialogs.Last(d => (d.Title + " " + d.Message).Contains(testo));
         }
+
+        /// <summary>The root page's menu entries, as MenuPage lists them.</summary>
+        public static Task<List<HomeMenuItem>> VociMenu() => Ui.RunAsync(() =>
+            ((IEnumerable<HomeMenuItem>)Menu().ItemsSource).ToList());
+
+        /// <summary>Picks a menu entry, as a tap on it does.</summary>
+        public static Task ApriMenu(MenuType voce) => Ui.RunAsync(() =>
+        {
+            var menu = Menu();
+            menu.SelectedItem = ((IEnumerable<HomeMenuItem>)menu.ItemsSource).First(v => v.MenuType == voce);
+        });
+
+        private static ListView Menu() => ((RootPage)Application.Current.MainPage).Master.FindByName<ListView>("ListViewMenu");
 
         /// <summary>Runs a view model's command on the UI thread, as a tap does.</summary>
         public static Task Esegui(System.Windows.Input.ICommand comando, object parametro = null) => Ui.RunAsync(() => comando.Execute(parametro));
