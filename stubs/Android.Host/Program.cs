@@ -1,17 +1,16 @@
 // Does Android's part for the app (stands in for the launcher): starts MainActivity as a tap on
 // its icon would, or as a tap on a notification when the first argument is the notification's
 // text ("EVE:<guid>" …), then keeps the app running until standard input closes. Standard input
-// also answers the app's dialogs (Android.Headless.Ui).
+// answers the app's dialogs and stands in for the touch screen (Schermo).
 using System.Threading.Tasks;
 using Android.Content;
-using Android.Headless;
 using GarveLor.Droid;
 
 internal static class Program
 {
     private static async Task Main(string[] args)
     {
-        var chiusura = Ui.StartConsoleInput();
+        var chiusura = Schermo.LeggiAsync();
 
         var intent = new Intent(Android.App.Application.Context, typeof(MainActivity));
         if (args.Length > 0)

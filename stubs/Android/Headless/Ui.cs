@@ -25,8 +25,6 @@ namespace Android.Headless
     /// <item>Log (every printed line), PagesShown, Dialogs (each with Answer once answered),
     /// Toasts, Errors (exceptions no code caught on the UI thread).</item>
     /// <item>WaitUntilAsync(condition): polls the condition on the UI thread.</item>
-    /// <item>StartConsoleInput(): standard input's lines become answers too (the host does this);
-    /// the task completes when standard input closes.</item>
     /// </list>
     /// </summary>
     public static class Ui
@@ -39,7 +37,6 @@ namespace Android.Headless
         private static readonly List<string> _toast = new List<string>();
         private static readonly List<Exception> _errori = new List<Exception>();
         private static readonly Channel<string> _risposte = Channel.CreateUnbounded<string>();
-        private static Task _console;
 
         public static bool IsUiThread => _thread.IsCurrent;
 
@@ -99,17 +96,6 @@ namespace Android.Headless
         {
             foreach (var risposta in answers)
                 _risposte.Writer.TryWrite(risposta);
-        }
-
-        public static Task StartConsoleInput()
-        {
-            lock (_lock)
-                return _console ??= Task.Factory.StartNew(() =>
-                {
-                    string riga;
-                    while ((riga = Console.In.ReadLine()) != null)
-                        _risposte.Writer.TryWrite(riga);
-                }, TaskCreationOptions.LongRunning);
         }
 
         /// <summary>Clears the logs and the queued answers (not the app or the pages).</summary>
