@@ -68,9 +68,10 @@ namespace ProgettoFileLocaliXamarin
             Scrivi(FileFiltraggio, infoFiltraggio).GetAwaiter().GetResult();
         }
 
-        public Task<ImpostazioniUtente> GetFiltraggio()
+        /// <summary>The saved filters; until some are saved, the defaults (nothing hidden).</summary>
+        public async Task<ImpostazioniUtente> GetFiltraggio()
         {
-            return Leggi<ImpostazioniUtente>(FileFiltraggio);
+            return await Leggi<ImpostazioniUtente>(FileFiltraggio) ?? new ImpostazioniUtente();
         }
 
         #endregion Filtraggio
