@@ -35,7 +35,7 @@ namespace GarveLor.ViewModels.Permessi
         protected override async Task NavigaRichiediPermesso()
         {
             var pagina = new RichiediPermessoPage() { Title = TextResources.Titolo_AggiungiPermesso };
-            pagina.BindingContext = new RichiediPermessoViewModel(pagina);
+            pagina.BindingContext = new RichiediPermessoViewModel(pagina, PermessiOperatore);
             await _page.Navigation.PushAsync(pagina);
         }
 

@@ -5,6 +5,7 @@ using CyroLio.Helpers;
 using CyroLio.ViewModelsBase.Permessi;
 using GarveLor.Localization;
 using JalleNix;
+using ModelProject;
 using Xamarin.Forms;
 
 namespace GarveLor.ViewModels.Permessi
@@ -16,7 +17,7 @@ namespace GarveLor.ViewModels.Permessi
         /// <summary>
         /// Sconosciuto is left out of the leave types; the form opens on today with the first type.
         /// </summary>
-        public RichiediPermessoViewModel(Page page)
+        public RichiediPermessoViewModel(Page page, ObservableCollection<PermessoOperatoreEsportato> permessiEsistenti) : base(permessiEsistenti)
         {
             _page = page;
             TipiPermesso = Enum.GetValues(typeof(TipoPermessoOperatore)).Cast<TipoPermessoOperatore>()

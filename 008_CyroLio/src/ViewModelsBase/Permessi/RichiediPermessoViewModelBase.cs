@@ -19,6 +19,15 @@ namespace CyroLio.ViewModelsBase.Permessi
         private ModelProject.ObservableCollection<ModelProject.PermessoOperatoreEsportato> _permessiEsistenti;
         private CyroLio.Helpers.EnumViewModel<TipoPermessoOperatore> _tipoPermessoSelezionato;
         
+        /// <summary>
+        /// The operator's requests, as the list the form is opened from holds them, for the
+        /// overlap check.
+        /// </summary>
+        protected RichiediPermessoViewModelBase(ModelProject.ObservableCollection<ModelProject.PermessoOperatoreEsportato> permessiEsistenti)
+        {
+            _permessiEsistenti = permessiEsistenti;
+        }
+        
         protected abstract DateTime GetInizio();
 
         protected abstract DateTime GetFine();
