@@ -8,6 +8,7 @@ using GarveLor.Pages.Interventi;
 using GarveLor.Pages.Menu;
 using GarveLor.ViewModels.Expand;
 using GarveLor.ViewModels.Intereventi;
+using ModelProject;
 using CyroLio.Helpers;
 using TicketEnumerazioni;
 using Xamarin.Forms;
@@ -18,9 +19,11 @@ namespace GarveLor.Tests
     /// <summary>J27–J33: interventions, their states, history, technicians, participation.</summary>
     public class InterventiTests
     {
+        private static AppInProva Prova;
+
         private static async Task<ListInterventoViewModel> ApriMieiInterventi()
         {
-            await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
+            Prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
             await AppInProva.AttendiPagina<Xamarin.Forms.Page>(p => !(p is GarveLor.Pages.Login.SplashPage));
             await AppInProva.ApriMenu(MenuType.Assistenze);
             var pagina = await AppInProva.AttendiPagina<ListInterventoPage>();
@@ -62,9 +65,10 @@ namespace GarveLor.Tests
             DeviceState.SetLocation("gps", 44.3536, 11.7147, timeUtc: DateTime.UtcNow.AddHours(-1));
             await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
             await AppInProva.AttendiPagina<Xamarin.Forms.Page>(p => !(p is GarveLor.Pages.Login.SplashPage));
-            Ui.QueueAnswers("Ok");
+            // Once as the list is made and once as it appears (the position is read at once).
+            Ui.QueueAnswers("Ok", "Ok");
             await AppInProva.ApriMenu(MenuType.InterventiVicini);
-            await AppInProva.AttendiDialogo("Impossibile rilevare la posizione, verifica che la localizzazione sia attiva");
+            await AppInProva.Attendi(() => Ui.Dialogs.Count(d => d.Message == "Impossibile rilevare la posizione, verifica che la localizzazione sia attiva" && !d.IsOpen) == 2);
 
             // In Imola, 5 km: the two open interventions there; 100 km takes in Bologna too.
             DeviceState.SetLocation("gps", 44.36, 11.71);
@@ -132,6 +136,183 @@ namespace GarveLor.Tests
             await AppInProva.Esegui(await Pulsante(pagina, "action_cliente"));
             var cliente = await AppInProva.AttendiPagina<Xamarin.Forms.Page>(p => p.Parent is GarveLor.Pages.Clienti.ClientePage);
             Assert.Equal("101 • Panificio Verdi", await Ui.RunAsync(() => ((Xamarin.Forms.Page)cliente.Parent).Title));
+            Assert.Empty(Ui.Errors);
+        }
+
+        /// <summary>Taps the page's button with that text; it must be enabled.</summary>
+        private static Task Tocca(Page pagina, string testo) => Ui.RunAsync(() =>
+        {
+            var pulsante = Elementi<Button>(pagina).Single(b => b.Text == testo);
+            Assert.True(pulsante.IsEnabled, testo + " disabled");
+            ((IButtonController)pulsante).SendClicked();
+        });
+
+        private static Task<bool> Abilitato(Page pagina, string testo) => Ui.RunAsync(() => Elementi<Button>(pagina).Single(b => b.Text == testo).IsEnabled);
+
+        private static List<T> Elementi<T>(Element elemento) where T : Element
+        {
+            var trovati = new List<T>();
+            if (elemento is T t)
+                trovati.Add(t);
+            foreach (var figlio in ((IElementController)elemento).LogicalChildren)
+                trovati.AddRange(Elementi<T>(figlio));
+            return trovati;
+        }
+
+        private static StatoIntervento StatoServer(AppInProva prova, string codice)
+        {
+            lock (prova.Stato.Blocco)
+                return prova.Stato.Interventi.Single(i => i.Intervento.CodiceIntervento == codice).Intervento.StatoIntervento;
+        }
+
+        /// <summary>Waits until the page and the server both hold the state, and the page shows it.</summary>
+        private static async Task AttendiStato(AppInProva prova, Page pagina, InterventoViewModel vm, StatoIntervento stato)
+        {
+            await AppInProva.Attendi(() => vm.StatoIntervento == stato && StatoServer(prova, "INT-0001") == stato);
+            Assert.Contains(await StatoMostrato(stato), await Testi(pagina));
+        }
+
+        /// <summary>Writes the note on the suspend/unload page and confirms it from its toolbar.</summary>
+        private static async Task ConfermaNote(string note)
+        {
+            var vista = await AppInProva.AttendiPagina<SospendiView>();
+            await Ui.RunAsync(() =>
+            {
+                Elementi<Editor>(vista).Single().Text = note;
+                ((IMenuItemController)vista.ToolbarItems[0]).Activate();
+            });
+            await AppInProva.AttendiPagina<InterventoPage>();
+        }
+
+        [Fact]
+        public async Task J30_CambiDiStatoDelResponsabile()
+        {
+            var (pagina, vm) = await ApriIntervento("INT-0001");
+            var prova = Prova;
+
+            // Assigned: unload it, with a note, and it is nobody's.
+            Ui.QueueAnswers("Ok");
+            await Tocca(pagina, "Scarica Intervento");
+            await ConfermaNote("Manca la batteria di ricambio");
+            await AttendiStato(prova, pagina, vm, StatoIntervento.Aperto);
+            lock (prova.Stato.Blocco)
+            {
+                var i = prova.Stato.Interventi.Single(x => x.Intervento.CodiceIntervento == "INT-0001");
+                Assert.Null(i.Intervento.IdOperatoreAssegnato);
+                Assert.Equal("Manca la batteria di ricambio", i.Aggiornamenti.Last().Messaggio);
+            }
+
+            // The server offers it to him as responsible again.
+            Ui.QueueAnswers("Ok");
+            await Tocca(pagina, "Prendi in carico");
+            await AttendiStato(prova, pagina, vm, StatoIntervento.PresoInCarico);
+            Assert.Equal("Mario Rossi", await Ui.RunAsync(() => vm.OperatoreAssegnato));
+
+            Ui.QueueAnswers("y", "Ok");
+            await Tocca(pagina, "Inizia intervento");
+            await AttendiStato(prova, pagina, vm, StatoIntervento.InCorso);
+            Assert.False(await Abilitato(pagina, "Inizia intervento"));
+
+            Ui.QueueAnswers("Ok");
+            await Tocca(pagina, "Sospendi intervento");
+            await ConfermaNote("Cliente assente");
+            await AttendiStato(prova, pagina, vm, StatoIntervento.Sospeso);
+
+            Ui.QueueAnswers("y", "Ok");
+            await Tocca(pagina, "Inizia intervento");
+            await AttendiStato(prova, pagina, vm, StatoIntervento.InCorso);
+
+            // Concluded; no report now, then "Compila una relazione" opens the report.
+            Ui.QueueAnswers("y", "Ok", "n");
+            await Tocca(pagina, "Concludi intervento");
+            await AttendiStato(prova, pagina, vm, StatoIntervento.Concluso);
+            var domanda = await AppInProva.AttendiDialogo("Compila almeno la nota");
+            await AppInProva.Attendi(() => !domanda.IsOpen);
+            Assert.False(await Abilitato(pagina, "Concludi intervento"));
+            await Tocca(pagina, "Compila una relazione");
+            await AppInProva.AttendiPagina<ScegliArticoliView>();
+            Assert.Empty(Ui.Errors);
+        }
+
+        /// <summary>The views of the page with a tap gesture, in the page's order: address, technicians, last update.</summary>
+        private static Task TocCaGesto(Page pagina, int indice) => Ui.RunAsync(() =>
+        {
+            var vista = Elementi<View>(pagina).Where(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()).ElementAt(indice);
+            vista.GestureRecognizers.OfType<TapGestureRecognizer>().Single().Command.Execute(null);
+        });
+
+        [Fact]
+        public async Task J31_StoricoDegliAggiornamenti()
+        {
+            var (pagina, _) = await ApriIntervento("INT-0001");
+            await TocCaGesto(pagina, 2);
+            var storico = await AppInProva.AttendiPagina<AggiornamentiInterventoPage>();
+            var vm = await Ui.RunAsync(() => (AggiornamentiInterventoViewModel)storico.BindingContext);
+            await AppInProva.Attendi(() => vm.Aggiornamenti != null);
+            Assert.Equal(new[] { "Intervento aperto su segnalazione batteria bassa", "Assegnato a Mario Rossi" },
+                await Ui.RunAsync(() => vm.Aggiornamenti.Select(a => a.Messaggio).ToArray()));
+            Assert.Equal("Sostituzione batteria centrale", await Ui.RunAsync(() => storico.Title));
+            Assert.Empty(Ui.Errors);
+        }
+
+        /// <summary>Opens INT-0003 (Luca Bianchi's, in progress, one of two technicians) from the nearby list.</summary>
+        private static async Task<(InterventoPage, InterventoViewModel)> ApriInterventoDiLuca()
+        {
+            DeviceState.SetLocation("gps", 44.49, 11.33);
+            Prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
+            await AppInProva.AttendiPagina<Page>(p => !(p is GarveLor.Pages.Login.SplashPage));
+            await AppInProva.ApriMenu(MenuType.InterventiVicini);
+            var vicini = await AppInProva.AttendiPagina<ListInterventiViciniPage>();
+            var lista = await Ui.RunAsync(() => (ListInterventiViciniViewModel)vicini.BindingContext);
+            await AppInProva.Attendi(() => lista.Interventi.Any(i => i.CodiceIntervento == "INT-0003"));
+            await AppInProva.Esegui(lista.Tap, await Ui.RunAsync(() => lista.Interventi.First(i => i.CodiceIntervento == "INT-0003")));
+            var pagina = await AppInProva.AttendiPagina<InterventoPage>();
+            return (pagina, await Ui.RunAsync(() => (InterventoViewModel)pagina.BindingContext));
+        }
+
+        [Fact]
+        public async Task J32_TecniciDellIntervento()
+        {
+            var (pagina, _) = await ApriInterventoDiLuca();
+            await TocCaGesto(pagina, 1);
+            var tecnici = await AppInProva.AttendiPagina<TecniciInterventoPage>();
+            var testi = await Testi(tecnici);
+            Assert.Contains("Luca Bianchi", testi);
+            Assert.Equal(new[] { "Luca Bianchi" }, await Ui.RunAsync(() => ((InterventoViewModel)tecnici.BindingContext).Tecnici.Select(t => t.Nome).ToArray()));
+            Assert.Empty(Ui.Errors);
+        }
+
+        [Fact]
+        public async Task J33_PartecipazioneChiusa()
+        {
+            var (pagina, vm) = await ApriInterventoDiLuca();
+            var prova = Prova;
+            OperatoreInterventoEsportato Mario()
+            {
+                lock (prova.Stato.Blocco)
+                    return prova.Stato.Interventi.Single(i => i.Intervento.CodiceIntervento == "INT-0003").Intervento.OperatoriIntervento
+                        .FirstOrDefault(o => o.Nome == "Mario Rossi");
+            }
+
+            // Luca is responsible: the server lets Mario join as a participant only.
+            await Tocca(pagina, "Prendi in carico");
+            await AppInProva.Attendi(() => vm.OperatoreIntervento != null);
+            Ui.QueueAnswers("y");
+            await Tocca(pagina, "Inizia intervento");
+            await AppInProva.Attendi(() => vm.OperatoreIntervento?.StatoTecnico == StatoIntervento.InCorso);
+            Assert.Equal("Luca Bianchi", await Ui.RunAsync(() => vm.OperatoreAssegnato));
+
+            await Tocca(pagina, "Concludi intervento");
+            var fine = await AppInProva.AttendiPagina<FinePartecipanteInterventoPage>();
+            var fvm = await Ui.RunAsync(() => (FinePartecipanteInterventoViewModel)fine.BindingContext);
+            await Ui.RunAsync(() => fvm.DistanzaSelezionata = fvm.Distanze.Single(d => d.Id == CalcolaDistanza.DaSede));
+            Ui.QueueAnswers("y", "Ok");
+            await Ui.RunAsync(() => ((IMenuItemController)fine.ToolbarItems[0]).Activate());
+            await AppInProva.AttendiPagina<InterventoPage>();
+            await AppInProva.Attendi(() => vm.OperatoreIntervento?.StatoTecnico == StatoIntervento.Chiuso);
+            Assert.Equal(StatoIntervento.Chiuso, Mario().StatoTecnico);
+            Assert.Equal(CalcolaDistanza.DaSede, Mario().CalcolaDistanza);
+            Assert.Equal(StatoIntervento.InCorso, StatoServer(prova, "INT-0003"));
             Assert.Empty(Ui.Errors);
         }
     }

@@ -143,7 +143,8 @@ namespace Server.Api
 
             #region Interventi
 
-            app.Get("api/SegnalazioneApi/GetAggiornamentiIntervento", r => Risposte.Json(InterventoApi.Intervento(r, r.Id("idIntervento"))?.Aggiornamenti.OrderByDescending(a => a.Data).ToList()));
+            // Oldest first: the page scrolls to the last one, the newest.
+            app.Get("api/SegnalazioneApi/GetAggiornamentiIntervento", r => Risposte.Json(InterventoApi.Intervento(r, r.Id("idIntervento"))?.Aggiornamenti.OrderBy(a => a.Data).ToList()));
 
             app.Get("api/SegnalazioneApi/GetIntervento", r =>
             {
