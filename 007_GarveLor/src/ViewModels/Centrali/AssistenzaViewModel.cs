@@ -12,6 +12,7 @@ namespace GarveLor.ViewModels.Centrali
     public class AssistenzaViewModel : AssistenzaViewModelBase
     {
         private readonly Page _page;
+        private INavigation _navigazione;
 
         public AssistenzaViewModel(Guid idCentrale, Page page, Guid? idStorico = null) : base(idCentrale, idStorico)
         {
@@ -35,7 +36,9 @@ namespace GarveLor.ViewModels.Centrali
 
         protected override async Task NavigaIndietro()
         {
-            await _page.Navigation.PopAsync();
+            // Kept from the first step back: a page once popped no longer reaches the stack.
+            _navigazione = _navigazione ?? ((Page)_page.Parent).Navigation;
+            await _navigazione.PopAsync();
         }
 
         /// <summary>
