@@ -64,7 +64,7 @@ namespace GarveLor.Tests
             lista.NotifyRowTapped(0, indice, null);
         });
 
-        /// <summary>Taps the command row whose name (and description) match on a command page.</summary>
+        /// <summary>Taps, on a command page, the command with that name once it is listed.</summary>
         private static async Task ToccaComando(Page pagina, string nome)
         {
             await AppInProva.Attendi(() => Comandi(pagina).Any(c => c.Nome == nome));
