@@ -17,6 +17,7 @@ using GarveLor.ViewModels.Centrali.Utenti;
 using GarveLor.ViewModels.Expand;
 using GarveLor.ViewModels.Intereventi;
 using GarveLor.ViewModels.Tecnico;
+using ModelProject;
 using Xamarin.Forms;
 using Xunit;
 using static GarveLor.Tests.ComandiTests;
@@ -87,14 +88,12 @@ namespace GarveLor.Tests
             await AppInProva.AttendiPagina<ListCentralePage>();
 
             // An event's ticket: Eventi tab, an event, its toolbar.
-            var lista = (ListCentralePage)Ui.VisiblePage;
-            var lvm = await Ui.RunAsync(() => (ListCentraliViewModel)lista.BindingContext);
-            await Tocca(lista, await Ui.RunAsync(() => (object)lvm.Centrali.First(c => c.Nome == Negozio)));
+            await Tocca<CentraleListItem>(Ui.VisiblePage, c => c.Nome == Negozio);
             var eventi = await AppInProva.AttendiPagina<ListEventoPage>();
             var evm = await Ui.RunAsync(() => (ListEventiViewModel)eventi.BindingContext);
             await AppInProva.Attendi(() => evm.Eventi != null && evm.Eventi.Any());
             var evento = await Ui.RunAsync(() => evm.Eventi.First());
-            await Tocca(eventi, evento);
+            await Tocca<StoricoEventoEsportato>(eventi, e => e.IdStoricoEvento == evento.IdStoricoEvento);
             var paginaEvento = await AppInProva.AttendiPagina<EventoPage>();
             await AppInProva.Esegui(await Ui.RunAsync(() => paginaEvento.ToolbarItems[0].Command));
             pagina = await AppInProva.AttendiPagina<AssistenzaCentralePage>();
@@ -208,15 +207,14 @@ namespace GarveLor.Tests
             var pagina = await AppInProva.AttendiPagina<ListUtentePage>();
             var vm = await Ui.RunAsync(() => (ListUtentiComandiViewModel)pagina.BindingContext);
             await AppInProva.Attendi(() => vm.Utenti != null);
-            var giulia = await Ui.RunAsync(() => vm.Utenti.First(u => u.Nome == "Giulia Verdi"));
 
             // Old code, new code, new code again.
             Ui.QueueAnswers("9999", "4321", "4321", "Ok", "1234", "4321", "4322", "Ok", "1234", "4321", "4321", "Ok");
-            await Tocca(pagina, giulia);
+            await Tocca<UtenteComandiEsportato>(pagina, u => u.Nome == "Giulia Verdi");
             await AppInProva.AttendiDialogo("Il codice inserito non è valido");
-            await Tocca(pagina, giulia);
+            await Tocca<UtenteComandiEsportato>(pagina, u => u.Nome == "Giulia Verdi");
             await AppInProva.AttendiDialogo("I codici inseriti non corrispondono");
-            await Tocca(pagina, giulia);
+            await Tocca<UtenteComandiEsportato>(pagina, u => u.Nome == "Giulia Verdi");
             await AppInProva.AttendiDialogo("Il codice utente è statto cambiato con successo");
             lock (prova.Stato.Blocco)
                 Assert.Equal("4321", prova.Stato.Centrali.Single(c => c.Centrale.IdCentrale == IdNegozio).CodiciComandi.Single(k => k.Utente.Nome == "Giulia Verdi").Codice);
@@ -233,9 +231,9 @@ namespace GarveLor.Tests
             await AppInProva.Attendi(() => vm.Telecamere != null && vm.Telecamere.Count == 2);
 
             Ui.QueueAnswers("Ok");
-            await Tocca(pagina, await Ui.RunAsync(() => vm.Telecamere.First(t => t.Nome == "Telecamera laboratorio")));
+            await Tocca<TelecameraEsportata>(pagina, t => t.Nome == "Telecamera laboratorio");
             await AppInProva.AttendiDialogo("Indirizzo flusso video non disponibile al momento");
-            await Tocca(pagina, await Ui.RunAsync(() => vm.Telecamere.First(t => t.Nome == "Telecamera ingresso")));
+            await Tocca<TelecameraEsportata>(pagina, t => t.Nome == "Telecamera ingresso");
             var video = await AppInProva.AttendiPagina<VideoPlayerOctanePage>();
             Assert.Equal(("Telecamera ingresso", "In riproduzione"), await Ui.RunAsync(() => (video.Title, video.FindByName<Label>("EtichettaStato").Text)));
             Assert.Empty(Ui.Errors);
@@ -252,9 +250,9 @@ namespace GarveLor.Tests
 
             var intent = IntentDaOra();
             Ui.QueueAnswers("y", "y");
-            await Tocca(pagina, await Ui.RunAsync(() => vm.Contatti.First(c => c.Tipo == 1)));
+            await Tocca<ContattoEsportato>(pagina, c => c.Tipo == 1);
             await AppInProva.Attendi(() => intent().Length == 1);
-            await Tocca(pagina, await Ui.RunAsync(() => vm.Contatti.First(c => c.Tipo == 2)));
+            await Tocca<ContattoEsportato>(pagina, c => c.Tipo == 2);
             await AppInProva.Attendi(() => intent().Length == 2);
             Assert.Equal(new[] { (Intent.ActionDial, "tel:+39 333 9876543"), (Intent.ActionView, "mailto:giulia.verdi@panificioverdi.example") },
                 intent().Select(i => (i.Action, i.Data.ToString())));

@@ -5,14 +5,14 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.Headless;
 using CyroLio.ViewModelsBase.Centrali.Comandi;
+using CyroLio.ViewModelsBase.Centrali.Expand;
 using GarveLor.Pages.Centrali;
 using GarveLor.Pages.Centrali.Centrale;
-using GarveLor.ViewModels.Centrali;
-using GarveLor.ViewModels.Centrali.Comandi;
+using GarveLor.Pages.Expand;
 using GarveLor.ViewModels.Centrali.Gruppi;
 using GarveLor.ViewModels.Centrali.Sensori;
 using GarveLor.ViewModels.Expand;
-using GarveLor.Pages.Expand;
+using ModelProject;
 using ModelProject.Bidirezionalita;
 using Xamarin.Forms;
 using Xunit;
@@ -30,9 +30,7 @@ namespace GarveLor.Tests
         {
             var prova = await AppInProva.AvviaAsync(utente, password);
             var lista = await AppInProva.AttendiPagina<ListCentralePage>();
-            var vm = await Ui.RunAsync(() => (ListCentraliViewModel)lista.BindingContext);
-            await AppInProva.Attendi(() => vm.Centrali != null && vm.Centrali.Any(c => c.Nome == nome));
-            await Tocca(lista, await Ui.RunAsync(() => (object)vm.Centrali.First(c => c.Nome == nome)));
+            await Tocca<CentraleListItem>(lista, c => c.Nome == nome);
             // The visible page is the selected tab of the panel's page.
             await AppInProva.Attendi(() => Ui.VisiblePage?.Parent is CentralePage);
             return (prova, await Ui.RunAsync(() => (CentralePage)Ui.VisiblePage.Parent));
@@ -51,28 +49,26 @@ namespace GarveLor.Tests
             var altro = await ApriTab<ListExpandPage>(centrale);
             await AppInProva.Attendi(() => altro.BindingContext is ListExpandViewModel);
             var vm = await Ui.RunAsync(() => (ListExpandViewModel)altro.BindingContext);
-            await Tocca(altro, await Ui.RunAsync(() => (object)vm.Expands.First(e => e.Nome == voce)));
+            await Tocca<ExpandViewModel>(altro, e => e.Nome == voce);
             return vm;
         }
 
-        /// <summary>Taps a row of the page's list "Lista", as the platform's renderer does.</summary>
-        internal static Task Tocca(Page pagina, object elemento) => Ui.RunAsync(() =>
+        /// <summary>
+        /// Taps, as the platform's renderer does, the first row of the page's list "Lista" that
+        /// matches, once the list shows one (looked up and tapped at once: lists reload).
+        /// </summary>
+        internal static Task Tocca<T>(Page pagina, Func<T, bool> scelta) => AppInProva.Attendi(() =>
         {
             var lista = pagina.FindByName<ListView>("Lista");
-            int indice = ((IEnumerable)lista.ItemsSource).Cast<object>().ToList().IndexOf(elemento);
-            Assert.True(indice >= 0, "row not in the list");
-            lista.NotifyRowTapped(0, indice, null);
+            var righe = ((IEnumerable)lista.ItemsSource)?.Cast<object>().ToList() ?? new List<object>();
+            int indice = righe.FindIndex(r => r is T riga && scelta(riga));
+            if (indice >= 0)
+                lista.NotifyRowTapped(0, indice, null);
+            return indice >= 0;
         });
 
-        /// <summary>Taps, on a command page, the command with that name once it is listed.</summary>
-        private static async Task ToccaComando(Page pagina, string nome)
-        {
-            await AppInProva.Attendi(() => Comandi(pagina).Any(c => c.Nome == nome));
-            await Tocca(pagina, await Ui.RunAsync(() => (object)Comandi(pagina).First(c => c.Nome == nome)));
-        }
-
-        private static IEnumerable<ComandoViewModelBase> Comandi(Page pagina) =>
-            (IEnumerable<ComandoViewModelBase>)pagina.FindByName<ListView>("Lista").ItemsSource ?? Enumerable.Empty<ComandoViewModelBase>();
+        /// <summary>Taps, on a command page, the command with that name.</summary>
+        private static Task ToccaComando(Page pagina, string nome) => Tocca<ComandoViewModelBase>(pagina, c => c.Nome == nome);
 
         [Fact]
         public async Task J10_GruppiEComandoDiGruppo()
@@ -84,7 +80,7 @@ namespace GarveLor.Tests
             var negozio = await Ui.RunAsync(() => vm.Gruppi.First(g => g.Nome == "Negozio"));
             Assert.Equal("R", negozio.Stato);
 
-            await Tocca(tab, negozio);
+            await Tocca<GruppoSensoriEsportato>(tab, g => g.Nome == "Negozio");
             var comandi = await AppInProva.AttendiPagina<ListComandiPage>();
             Ui.QueueAnswers("1234", "Ok");
             await ToccaComando(comandi, "Inserisci");
@@ -107,7 +103,7 @@ namespace GarveLor.Tests
             var porta = await Ui.RunAsync(() => vm.Sensori.First(s => s.Nome == "Porta ingresso"));
             Assert.Equal("R", porta.Stato);
 
-            await Tocca(tab, porta);
+            await Tocca<SensoreEsportato>(tab, s => s.Nome == "Porta ingresso");
             var comandi = await AppInProva.AttendiPagina<ListComandiPage>();
             Ui.QueueAnswers("5678", "Ok");
             await ToccaComando(comandi, "Escludi sensore");
@@ -156,7 +152,7 @@ namespace GarveLor.Tests
             var sirena = await Ui.RunAsync(() => vm.Uscite.First(u => u.Nome == "Sirena esterna"));
             Assert.Equal("A", sirena.Stato);
 
-            await Tocca(pagina, sirena);
+            await Tocca<UscitaEsportata>(pagina, u => u.Nome == "Sirena esterna");
             var comandi = await AppInProva.AttendiPagina<ListComandiPage>();
             // Confirmation only (TipoRichiestaCodice 0).
             Ui.QueueAnswers("y", "Ok");
