@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.Headless;
+using CyroLio;
+using GarveLor.Droid.NotifichePush;
+using GarveLor.Droid.ServiziLocalizzazione;
+using GarveLor.Pages.Centrali;
+using GarveLor.Pages.Centrali.Centrale;
+using GarveLor.Pages.Impostazioni;
+using GarveLor.Pages.Menu;
+using GarveLor.Pages.Root;
+using GarveLor.ViewModels.Centrali.Eventi;
+using GarveLor.ViewModels.Impostazioni;
+using LibreriaComunicazioneComandi.ModelliComandi;
+using ModelProject;
+using Newtonsoft.Json.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace GarveLor.Tests
+{
+    /// <summary>J47, J48 and the Android services: event filters, the company logo, position and token.</summary>
+    public class ImpostazioniServiziTests
+    {
+        private static async Task<ListEventiViewModel> ApriBuffer()
+        {
+            await AppInProva.ApriMenu(MenuType.Buffer);
+            var pagina = await AppInProva.AttendiPagina<ListEventoPage>();
+            return await Ui.RunAsync(() => (ListEventiViewModel)pagina.BindingContext);
+        }
+
+        [Fact]
+        public async Task J47_FiltriDegliEventiSalvatiEApplicatiAlBuffer()
+        {
+            var prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
+            await AppInProva.AttendiPagina<ListCentralePage>();
+            var buffer = await ApriBuffer();
+            await AppInProva.Attendi(() => buffer.Eventi != null);
+            var prima = await Ui.RunAsync(() => buffer.Eventi.ToList());
+            var nascosti = new[] { TipoAllarmeEvento.Allarme, TipoAllarmeEvento.AllarmeRapina, TipoAllarmeEvento.Manomissione, TipoAllarmeEvento.TestPeriodico };
+            Assert.Contains(prima, e => nascosti.Contains((TipoAllarmeEvento)e.EnumEvento));
+
+            await AppInProva.ApriMenu(MenuType.Impostazioni);
+            var pagina = await AppInProva.AttendiPagina<ImpostazioniPage>();
+            var vm = await Ui.RunAsync(() => (ImpostazioniUtenteViewModel)pagina.BindingContext);
+            var pacchetto = Android.App.Application.Context.PackageManager.GetPackageInfo("torlerix_mobile.torlerix_mobile", 0);
+            Assert.Equal(pacchetto.VersionName, vm.VersioneApp);
+            // Switches in order: alarms, restorals, arming, periodic tests; off hides them.
+            await Ui.RunAsync(() =>
+            {
+                var interruttori = ((TableView)((Grid)pagina.Content).Children[0]).Root.Single().OfType<SwitchCell>().ToList();
+                interruttori[0].On = false;
+                interruttori[3].On = false;
+            });
+            Ui.QueueAnswers("Ok");
+            await AppInProva.Esegui(await Ui.RunAsync(() => pagina.ToolbarItems.Single().Command));
+            await AppInProva.AttendiDialogo(CostantiApp.ResourceManager.GetString("Messaggio_SalvataggioCompletato"));
+            var salvato = JObject.Parse(File.ReadAllText(Path.Combine(prova.Cartella, "filtraggio.json")));
+            Assert.Equal(new[] { true, false, false, true },
+                new[] { "AllarmiFiltrati", "RipristiniFiltrati", "InserimentiFiltrati", "TestPeriodiciFiltrati" }.Select(k => (bool)salvato[k]));
+
+            buffer = await ApriBuffer();
+            await AppInProva.Esegui(buffer.Refresh);
+            var attesi = prima.Where(e => !nascosti.Contains((TipoAllarmeEvento)e.EnumEvento)).Select(e => e.IdStoricoEvento).ToList();
+            await AppInProva.Attendi(() => buffer.Eventi.Count == attesi.Count);
+            Assert.Equal(attesi, await Ui.RunAsync(() => buffer.Eventi.Select(e => e.IdStoricoEvento).ToList()));
+            Assert.Empty(Ui.Errors);
+        }
+
+        private static async Task<List<TipoAllarmeEvento>> TipiNelBuffer(Page pagina)
+        {
+            var vm = await Ui.RunAsync(() => new ListEventiViewModel(Guid.Empty, true, pagina));
+            await AppInProva.Attendi(() => vm.Eventi != null);
+            // Up to yesterday: every event of data.json, not only the latest page.
+            await AppInProva.Esegui(vm.VaiData, DateTime.Today.AddDays(-1));
+            await AppInProva.Attendi(() => vm.FuoriData);
+            return await Ui.RunAsync(() => vm.Eventi.Select(e => (TipoAllarmeEvento)e.EnumEvento).ToList());
+        }
+
+        /// <summary>Each setting hides its own kinds of event; the others always show.</summary>
+        [Fact]
+        public async Task RegoleFiltroEventi()
+        {
+            await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
+            var pagina = await AppInProva.AttendiPagina<ListCentralePage>();
+            var tutti = await TipiNelBuffer(pagina);
+            var regole = new (Action<ImpostazioniUtente> Imposta, TipoAllarmeEvento[] Nascosti)[]
+            {
+                (i => i.AllarmiFiltrati = true, new[] { TipoAllarmeEvento.Allarme, TipoAllarmeEvento.AllarmeRapina, TipoAllarmeEvento.Manomissione }),
+                (i => i.RipristiniFiltrati = true, new[] { TipoAllarmeEvento.Ripristino }),
+                (i => i.InserimentiFiltrati = true, new[] { TipoAllarmeEvento.Inserimento, TipoAllarmeEvento.Disinserimento }),
+                (i => i.TestPeriodiciFiltrati = true, new[] { TipoAllarmeEvento.TestPeriodico }),
+            };
+            Assert.All(regole.SelectMany(r => r.Nascosti).Where(t => t != TipoAllarmeEvento.AllarmeRapina), t => Assert.Contains(t, tutti));
+            foreach (var (imposta, nascosti) in regole)
+            {
+                await Ui.RunAsync(() =>
+                {
+                    var impostazioni = CostantiApp.Utente.GetImpostazioni();
+                    impostazioni.AllarmiFiltrati = impostazioni.RipristiniFiltrati = impostazioni.InserimentiFiltrati = impostazioni.TestPeriodiciFiltrati = false;
+                    imposta(impostazioni);
+                });
+                Assert.Equal(tutti.Where(t => !nascosti.Contains(t)), await TipiNelBuffer(pagina));
+            }
+        }
+
+        [Fact]
+        public async Task J48_NuovoLogoDellAzienda()
+        {
+            var prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
+            await AppInProva.AttendiPagina<ListCentralePage>();
+            Assert.DoesNotContain(await AppInProva.VociMenu(), v => v.MenuType == MenuType.Loghi);
+            await Ui.RunAsync(() => ((RootPage)Application.Current.MainPage).NavigateAsync(MenuType.Loghi));
+            var pagina = await AppInProva.AttendiPagina<LoghiPage>();
+            var vm = await Ui.RunAsync(() => (LoghiViewModel)pagina.BindingContext);
+            Assert.False(await Ui.RunAsync(() => vm.Salva.CanExecute(null)));
+
+            var percorso = Path.Combine(prova.Cartella, "logo.png");
+            var pixel = Enumerable.Repeat(new byte[] { 200, 30, 30, 255 }, 16 * 16).SelectMany(p => p).ToArray();
+            using (var file = File.Create(percorso))
+                new StbImageWriteSharp.ImageWriter().WritePng(pixel, 16, 16, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, file);
+            Ui.QueueAnswers(percorso);
+            await AppInProva.Esegui(vm.UpdateIcona);
+            await AppInProva.Attendi(() => vm.PercorsoIcona == percorso);
+
+            Ui.QueueAnswers("Ok");
+            await AppInProva.Esegui(vm.Salva);
+            await AppInProva.AttendiDialogo(CostantiApp.ResourceManager.GetString("Messaggio_LoghiCaricati"));
+            lock (prova.Stato.Blocco)
+                Assert.Equal(Convert.ToBase64String(File.ReadAllBytes(percorso)), prova.Stato.DatiAzienda.IconaAzienda);
+            Assert.NotEqual(percorso, await Ui.RunAsync(() => vm.PercorsoIcona));
+            Assert.Empty(Ui.Errors);
+        }
+
+        /// <summary>
+        /// An operator's start starts the location service; the device's fixes and its push token
+        /// reach the server.
+        /// </summary>
+        [Fact]
+        public async Task ServiziAndroidPosizioneETokenAlServer()
+        {
+            int avviati = DeviceState.ServicesStarted.Count;
+            var prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
+            await AppInProva.AttendiPagina<ListCentralePage>();
+            await AppInProva.Attendi(() => DeviceState.ServicesStarted.Skip(avviati).Any(i => i.Action == "com.torlerix.nexservice")
+                && DeviceState.RunningServices.Any(s => s is LocationService));
+
+            DeviceState.SetLocation("gps", 44.5301, 11.3702);
+            await AppInProva.Attendi(() =>
+            {
+                lock (prova.Stato.Blocco)
+                    return prova.Stato.Utente(AppInProva.Operatore).Posizione is InfoLocalizzazione p && p.Latitudine == 44.5301 && p.Longitudine == 11.3702;
+            });
+
+            string token = "fcm-" + Guid.NewGuid().ToString("N");
+            try
+            {
+                await Ui.RunAsync(() => MyFirebaseIIDService.OnNuovoToken(token));
+                await AppInProva.Attendi(() =>
+                {
+                    lock (prova.Stato.Blocco)
+                        return prova.Stato.Telefoni.Any(t => t.Informazioni.TokenNotifiche == token && t.Loggato);
+                });
+            }
+            finally
+            {
+                // The token is the process's: later tests start without one, as before.
+                await Ui.RunAsync(() => MyFirebaseIIDService.OnNuovoToken(null));
+            }
+            Assert.Empty(Ui.Errors);
+        }
+    }
+}
