@@ -19,7 +19,7 @@ namespace GarveLor.Tests
     /// <summary>J27–J33: interventions, their states, history, technicians, participation.</summary>
     public class InterventiTests
     {
-        private static AppInProva Prova;
+        internal static AppInProva Prova;
 
         private static async Task<ListInterventoViewModel> ApriMieiInterventi()
         {
@@ -84,7 +84,7 @@ namespace GarveLor.Tests
         }
 
         /// <summary>Opens an intervention of the operator's own list, as a tap on it does.</summary>
-        private static async Task<(InterventoPage, InterventoViewModel)> ApriIntervento(string codice, bool chiusi = false)
+        internal static async Task<(InterventoPage, InterventoViewModel)> ApriIntervento(string codice, bool chiusi = false)
         {
             var lista = await ApriMieiInterventi();
             if (chiusi)
@@ -99,7 +99,7 @@ namespace GarveLor.Tests
         }
 
         /// <summary>The texts of the page's labels, as the screen shows them.</summary>
-        private static Task<List<string>> Testi(Element elemento) => Ui.RunAsync(() =>
+        internal static Task<List<string>> Testi(Element elemento) => Ui.RunAsync(() =>
         {
             var testi = new List<string>();
             void Leggi(Element e)
@@ -114,7 +114,7 @@ namespace GarveLor.Tests
         });
 
         /// <summary>The command of the toolbar button with that icon.</summary>
-        private static Task<System.Windows.Input.ICommand> Pulsante(Page pagina, string icona) =>
+        internal static Task<System.Windows.Input.ICommand> Pulsante(Page pagina, string icona) =>
             Ui.RunAsync(() => pagina.ToolbarItems.First(t => ((FileImageSource)t.IconImageSource).File.Contains(icona)).Command);
 
         /// <summary>The text the page shows for a state (the app's own texts, EnumStatoIntervento_n).</summary>
@@ -140,7 +140,7 @@ namespace GarveLor.Tests
         }
 
         /// <summary>Taps the page's button with that text; it must be enabled.</summary>
-        private static Task Tocca(Page pagina, string testo) => Ui.RunAsync(() =>
+        internal static Task Tocca(Page pagina, string testo) => Ui.RunAsync(() =>
         {
             var pulsante = Elementi<Button>(pagina).Single(b => b.Text == testo);
             Assert.True(pulsante.IsEnabled, testo + " disabled");
@@ -149,7 +149,7 @@ namespace GarveLor.Tests
 
         private static Task<bool> Abilitato(Page pagina, string testo) => Ui.RunAsync(() => Elementi<Button>(pagina).Single(b => b.Text == testo).IsEnabled);
 
-        private static List<T> Elementi<T>(Element elemento) where T : Element
+        internal static List<T> Elementi<T>(Element elemento) where T : Element
         {
             var trovati = new List<T>();
             if (elemento is T t)

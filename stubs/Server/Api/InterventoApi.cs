@@ -33,7 +33,8 @@ namespace Server.Api
             #region Elenchi
 
             app.Get("api/InterventoApi/GetArticoli", r => Risposte.Json(r.Stato.Articoli));
-            app.Get("api/InterventoApi/GetTecnici", r => Risposte.Json(r.Stato.Utenti.Where(u => u.Utente.IsOperatore).Select(u => ImpiantoApi.Collega(r.Stato, u)).ToList()));
+            // The user's colleagues: the report adds the user himself apart.
+            app.Get("api/InterventoApi/GetTecnici", r => Risposte.Json(r.Stato.Utenti.Where(u => u.Utente.IsOperatore && u != r.Utente).Select(u => ImpiantoApi.Collega(r.Stato, u)).ToList()));
             app.Get("api/InterventoApi/GetManutenzioni", r => Risposte.Json(r.Stato.Manutenzioni));
             app.Get("api/InterventoApi/GetTipologieCausaleIntervento", r => Risposte.Json(r.Stato.TipologieCausale));
             app.Get("api/InterventoApi/GetTipiIntervento", r => Risposte.Json(r.Stato.TipiIntervento));
