@@ -92,9 +92,10 @@ namespace GarveLor.Tests
             await Ui.RunAsync(() => pagina.Navigation.PopAsync());
             await AppInProva.AttendiPagina<CollegaPage>();
 
+            int avviate = DeviceState.ActivitiesStarted.Count;
             Ui.QueueAnswers("y");
             await AppInProva.Esegui(cvm.ChiamaCommand);
-            await AppInProva.Attendi(() => DeviceState.ActivitiesStarted.Any(i => i.ToString().Contains("tel:+39 347 7654321")));
+            await AppInProva.Attendi(() => DeviceState.ActivitiesStarted.Skip(avviate).Any(i => i.ToString().Contains("tel:+39 347 7654321")));
 
             // My own card shows my schedule, with my leaves and no call.
             await Ui.RunAsync(() => pagina.Navigation.PopAsync());
