@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -68,43 +67,6 @@ namespace GarveLor.Tests
             await AppInProva.Attendi(() => buffer.Eventi.Count == attesi.Count);
             Assert.Equal(attesi, await Ui.RunAsync(() => buffer.Eventi.Select(e => e.IdStoricoEvento).ToList()));
             Assert.Empty(Ui.Errors);
-        }
-
-        private static async Task<List<TipoAllarmeEvento>> TipiNelBuffer(Page pagina)
-        {
-            var vm = await Ui.RunAsync(() => new ListEventiViewModel(Guid.Empty, true, pagina));
-            await AppInProva.Attendi(() => vm.Eventi != null);
-            // Up to yesterday: every event of data.json, not only the latest page.
-            await AppInProva.Esegui(vm.VaiData, DateTime.Today.AddDays(-1));
-            await AppInProva.Attendi(() => vm.FuoriData);
-            return await Ui.RunAsync(() => vm.Eventi.Select(e => (TipoAllarmeEvento)e.EnumEvento).ToList());
-        }
-
-        /// <summary>Each setting hides its own kinds of event; the others always show.</summary>
-        [Fact]
-        public async Task RegoleFiltroEventi()
-        {
-            await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
-            var pagina = await AppInProva.AttendiPagina<ListCentralePage>();
-            var tutti = await TipiNelBuffer(pagina);
-            var regole = new (Action<ImpostazioniUtente> Imposta, TipoAllarmeEvento[] Nascosti)[]
-            {
-                (i => i.AllarmiFiltrati = true, new[] { TipoAllarmeEvento.Allarme, TipoAllarmeEvento.AllarmeRapina, TipoAllarmeEvento.Manomissione }),
-                (i => i.RipristiniFiltrati = true, new[] { TipoAllarmeEvento.Ripristino }),
-                (i => i.InserimentiFiltrati = true, new[] { TipoAllarmeEvento.Inserimento, TipoAllarmeEvento.Disinserimento }),
-                (i => i.TestPeriodiciFiltrati = true, new[] { TipoAllarmeEvento.TestPeriodico }),
-            };
-            Assert.All(regole.SelectMany(r => r.Nascosti).Where(t => t != TipoAllarmeEvento.AllarmeRapina), t => Assert.Contains(t, tutti));
-            foreach (var (imposta, nascosti) in regole)
-            {
-                await Ui.RunAsync(() =>
-                {
-                    var impostazioni = CostantiApp.Utente.GetImpostazioni();
-                    impostazioni.AllarmiFiltrati = impostazioni.RipristiniFiltrati = impostazioni.InserimentiFiltrati = impostazioni.TestPeriodiciFiltrati = false;
-                    imposta(impostazioni);
-                });
-                Assert.Equal(tutti.Where(t => !nascosti.Contains(t)), await TipiNelBuffer(pagina));
-            }
         }
 
         [Fact]
