@@ -36,7 +36,7 @@ namespace Android.Headless
         private static readonly List<Dialog> _dialoghi = new List<Dialog>();
         private static readonly List<string> _toast = new List<string>();
         private static readonly List<Exception> _errori = new List<Exception>();
-        private static readonly Channel<string> _risposte = Channel.CreateUnbounded<string>();
+        private static Channel<string> _risposte = Channel.CreateUnbounded<string>();
 
         public static bool IsUiThread => _thread.IsCurrent;
 
@@ -98,7 +98,10 @@ namespace Android.Headless
                 _risposte.Writer.TryWrite(risposta);
         }
 
-        /// <summary>Clears the logs and the queued answers (not the app or the pages).</summary>
+        /// <summary>
+        /// Clears the logs and the queued answers (not the app or the pages); a dialog still open
+        /// from before waits on the old answers, so it takes none of the new ones.
+        /// </summary>
         public static void Reset()
         {
             lock (_lock)
@@ -108,9 +111,7 @@ namespace Android.Headless
                 _dialoghi.Clear();
                 _toast.Clear();
                 _errori.Clear();
-                while (_risposte.Reader.TryRead(out _))
-                {
-                }
+                _risposte = Channel.CreateUnbounded<string>();
             }
         }
 
@@ -145,11 +146,12 @@ namespace Android.Headless
         internal static async Task<int> AskChoice(string kind, string title, string message, IReadOnlyList<string> choices, bool siNo = true)
         {
             var dialogo = Apri(kind, title, message, choices);
+            var risposte = _risposte;
             var elenco = string.Join("  ", choices.Select((c, i) => $"[{i + 1}] {c}"));
             Print("    " + elenco + (choices.Count == 1 ? "   (any line)" : siNo ? "   (y/n, a number or the text)" : "   (a number or the text)"));
             while (true)
             {
-                var risposta = (await _risposte.Reader.ReadAsync()).Trim();
+                var risposta = (await risposte.Reader.ReadAsync()).Trim();
                 int scelta = choices.Count == 1 ? 0 : Interpreta(risposta, choices, siNo);
                 if (scelta >= 0)
                 {
