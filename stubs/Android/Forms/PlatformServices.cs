@@ -61,7 +61,8 @@ namespace Xamarin.Forms.Platform.Android
             return risposta.IsSuccessStatusCode ? await risposta.Content.ReadAsStreamAsync(cancellationToken) : null;
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on the headless platform");
+        /// <summary>The app's private store, where UriImageSource keeps its image cache: a folder of the machine.</summary>
+        public IIsolatedStorageFile GetUserStoreForApplication() => new Archivio();
 
         public void OpenUriAction(Uri uri)
             => global::Android.App.Application.Context.StartActivity(new Intent(Intent.ActionView, global::Android.Net.Uri.Parse(uri.ToString())).AddFlags(ActivityFlags.NewTask));
@@ -90,6 +91,25 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>Nothing is drawn, so a view has no size of its own.</summary>
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(Size.Zero);
+
+        private sealed class Archivio : IIsolatedStorageFile
+        {
+            private static readonly string Radice = Path.Combine(Path.GetTempPath(), "headless-android", "isolated");
+
+            private static string Percorso(string path) => Path.Combine(Radice, path);
+
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Percorso(path)));
+
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Percorso(path)));
+
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Percorso(path)));
+
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTime(Percorso(path))));
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Percorso(path), mode, access, share));
+        }
 
         /// <summary>The animation clock: a signal every 16 ms on the UI thread while animations run.</summary>
         private sealed class TickerUi : Ticker

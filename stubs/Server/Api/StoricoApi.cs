@@ -11,19 +11,19 @@ namespace Server.Api
     public static class StoricoApi
     {
         /// <summary>
-        /// Most events sent for one request of older events.
+        /// Most events sent for one request, the newest of those asked for.
         /// </summary>
-        private const int EventiPerPagina = 50;
+        private const int EventiPerPagina = 5;
 
         public static void Mappa(WebApplication app)
         {
-            // nuovi (default): events after data; nuovi=false: the latest ones before data.
+            // nuovi (default): the latest events after data; nuovi=false: the latest ones before data.
             app.Get("api/StoricoApi/GetStoricoEventiData", r =>
             {
                 DateTime data = r.Data("data") ?? DateTime.MinValue;
                 var eventi = Eventi(r).OrderByDescending(e => e.Data);
                 return Risposte.Json(r.Bool("nuovi", true)
-                    ? Prepara(r, eventi.Where(e => e.Data > data))
+                    ? Prepara(r, eventi.Where(e => e.Data > data).Take(EventiPerPagina))
                     : Prepara(r, eventi.Where(e => e.Data < data).Take(EventiPerPagina)));
             });
 
