@@ -39,11 +39,12 @@ namespace GarveLor.Tests
             var pagina = (ListInterventoPage)Ui.VisiblePage;
             Assert.Equal(new[] { "INT-0001" }, await Ui.RunAsync(() => vm.Interventi.Select(i => i.CodiceIntervento).ToArray()));
 
-            await Ui.RunAsync(() => vm.FiltroRicerca = "nessuno");
+            var ricerca = await Ui.RunAsync(() => Elementi<SearchBar>(pagina).Single());
+            await Ui.RunAsync(() => ricerca.Text = "telecamera");
             Assert.Empty(await Ui.RunAsync(() => vm.Interventi.ToList()));
-            await Ui.RunAsync(() => vm.FiltroRicerca = "batteria");
+            await Ui.RunAsync(() => ricerca.Text = "batteria");
             Assert.Single(await Ui.RunAsync(() => vm.Interventi.ToList()));
-            await Ui.RunAsync(() => vm.FiltroRicerca = "");
+            await Ui.RunAsync(() => ricerca.Text = "");
 
             // Toolbar: calendar first, then the open/closed toggle.
             await AppInProva.Esegui(await Ui.RunAsync(() => pagina.ToolbarItems[1].Command));
@@ -91,7 +92,7 @@ namespace GarveLor.Tests
             {
                 var elenco = (ListInterventoPage)Ui.VisiblePage;
                 await AppInProva.Esegui(await Ui.RunAsync(() => elenco.ToolbarItems[1].Command));
-                await AppInProva.Attendi(() => lista.Interventi.Any(i => i.CodiceIntervento == codice));
+                await AppInProva.Attendi(() => lista.VisualizzaChiusi && lista.Interventi.Any(i => i.CodiceIntervento == codice));
             }
             await AppInProva.Esegui(lista.Tap, await Ui.RunAsync(() => lista.Interventi.First(i => i.CodiceIntervento == codice)));
             var pagina = await AppInProva.AttendiPagina<InterventoPage>();
@@ -313,6 +314,59 @@ namespace GarveLor.Tests
             Assert.Equal(StatoIntervento.Chiuso, Mario().StatoTecnico);
             Assert.Equal(CalcolaDistanza.DaSede, Mario().CalcolaDistanza);
             Assert.Equal(StatoIntervento.InCorso, StatoServer(prova, "INT-0003"));
+            Assert.Empty(Ui.Errors);
+        }
+
+        [Fact]
+        public async Task RicercaInterventiPerParole()
+        {
+            // The shop panel's interventions: INT-0001 (battery), INT-0002 (door sensor), INT-0004 (camera), client 101.
+            var (_, centrale) = await ComandiTests.ApriCentrale(ComandiTests.Negozio);
+            await ComandiTests.ApriAltro(centrale, "Interventi");
+            var pagina = await AppInProva.AttendiPagina<ListInterventoPage>();
+            var vm = await Ui.RunAsync(() => (ListInterventoViewModel)pagina.BindingContext);
+            await AppInProva.Attendi(() => vm.Interventi?.Count == 3);
+            async Task<string[]> Cerca(string testo)
+            {
+                await Ui.RunAsync(() => vm.FiltroRicerca = testo);
+                return await Ui.RunAsync(() => vm.Interventi.Select(i => i.CodiceIntervento).OrderBy(c => c).ToArray());
+            }
+            // Title, code and description whatever the case; every word must match; client number.
+            Assert.Equal(new[] { "INT-0001" }, await Cerca("BATTERIA"));
+            Assert.Equal(new[] { "INT-0004" }, await Cerca("int-0004"));
+            Assert.Equal(new[] { "INT-0001" }, await Cerca("12v 7AH"));
+            Assert.Equal(new[] { "INT-0002" }, await Cerca("porta   sensore"));
+            Assert.Empty(await Cerca("batteria telecamera"));
+            Assert.Equal(new[] { "INT-0001", "INT-0002", "INT-0004" }, await Cerca("101"));
+            Assert.Equal(3, (await Cerca(" ")).Length);
+        }
+
+        [Fact]
+        public async Task RegoleDeiCambiDiStato()
+        {
+            // Closed: no state change is offered.
+            var (chiuso, _) = await ApriIntervento("INT-0004", chiusi: true);
+            foreach (var pulsante in new[] { "Prendi in carico", "Inizia intervento", "Sospendi intervento", "Scarica Intervento", "Concludi intervento", "Compila una relazione" })
+                Assert.False(await Abilitato(chiuso, pulsante), pulsante);
+
+            // Luca's, now with a full team: the page offers it, the server refuses it.
+            var (pagina, vm) = await ApriInterventoDiLuca();
+            var prova = Prova;
+            lock (prova.Stato.Blocco)
+                prova.Stato.Interventi.Single(i => i.Intervento.CodiceIntervento == "INT-0003").Intervento.NumeroTecniciRichiesti = 1;
+            Ui.QueueAnswers("Ok");
+            await Tocca(pagina, "Prendi in carico");
+            await AppInProva.AttendiDialogo("Attualmente non è possibile prendere in carico l'intervento");
+
+            // Someone else's: suspending it asks first, and No leaves it as it is.
+            Ui.QueueAnswers("n");
+            await Tocca(pagina, "Sospendi intervento");
+            await ConfermaNote("Materiale mancante");
+            var domanda = await AppInProva.AttendiDialogo("L'intervento non è tuo");
+            await AppInProva.Attendi(() => !domanda.IsOpen);
+            Assert.Equal(StatoIntervento.InCorso, StatoServer(prova, "INT-0003"));
+            lock (prova.Stato.Blocco)
+                Assert.DoesNotContain(prova.Stato.Interventi.Single(i => i.Intervento.CodiceIntervento == "INT-0003").Intervento.OperatoriIntervento, o => o.Nome == "Mario Rossi");
             Assert.Empty(Ui.Errors);
         }
     }

@@ -192,9 +192,8 @@ namespace CyroLio.ViewModelsBase.Intereventi
         public ICommand Filtra { get; private set; }
         /// <summary>
         /// Each space-separated word must match at least one field; repeated words are removed
-        /// first. For "rossi 42", an item must contain "rossi" and also "42". Nome and Titolo are
-        /// lowercased; CodiceIntervento and Descrizione are compared as stored. Nome has no null
-        /// check.
+        /// first. For "rossi 42", an item must contain "rossi" and also "42". The fields are
+        /// lowercased, as the filter is. Nome has no null check.
         /// </summary>
         protected void ExeFiltra(string filtro)
         {
@@ -216,8 +215,8 @@ namespace CyroLio.ViewModelsBase.Intereventi
                     {
                         tempInterventi = tempInterventi.Where(i => i.Nome.ToLower().Contains(tok) || (i.IdNumericoCliente?.ToString().Contains(tok) == true) ||
                                                               (i.Titolo?.ToLower().Contains(tok) == true)
-                                                           || (i.CodiceIntervento?.Contains(tok) == true)
-                                                           || (i.Descrizione?.Contains(tok) == true)).ToList();
+                                                           || (i.CodiceIntervento?.ToLower().Contains(tok) == true)
+                                                           || (i.Descrizione?.ToLower().Contains(tok) == true)).ToList();
                     }
                 }
                 Interventi = new ObservableCollection<InterventoEsportato>(tempInterventi);
