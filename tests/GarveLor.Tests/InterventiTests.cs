@@ -24,7 +24,7 @@ namespace GarveLor.Tests
         private static async Task<ListInterventoViewModel> ApriMieiInterventi()
         {
             Prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
-            await AppInProva.AttendiPagina<Xamarin.Forms.Page>(p => !(p is GarveLor.Pages.Login.SplashPage));
+            await AppInProva.AttendiPagina<Page>(p => !(p is GarveLor.Pages.Login.SplashPage));
             await AppInProva.ApriMenu(MenuType.Assistenze);
             var pagina = await AppInProva.AttendiPagina<ListInterventoPage>();
             var vm = await Ui.RunAsync(() => (ListInterventoViewModel)pagina.BindingContext);
@@ -46,12 +46,12 @@ namespace GarveLor.Tests
             Assert.Single(await Ui.RunAsync(() => vm.Interventi.ToList()));
             await Ui.RunAsync(() => ricerca.Text = "");
 
-            // Toolbar: calendar first, then the open/closed toggle.
-            await AppInProva.Esegui(await Ui.RunAsync(() => pagina.ToolbarItems[1].Command));
+            // Toolbar: the open/closed toggle, then the calendar.
+            await AppInProva.Esegui(await Pulsante(pagina, "action_swap"));
             await AppInProva.Attendi(() => vm.VisualizzaChiusi && !vm.IsRefreshing && vm.Interventi.Any(i => i.CodiceIntervento == "INT-0004"));
             Assert.Equal("Interventi chiusi", await Ui.RunAsync(() => pagina.Title));
 
-            await AppInProva.Esegui(await Ui.RunAsync(() => pagina.ToolbarItems[0].Command));
+            await AppInProva.Esegui(await Pulsante(pagina, "action_calendar"));
             var calendario = await AppInProva.AttendiPagina<CollegaPage>();
             var cvm = await Ui.RunAsync(() => (CollegaPageViewModel)calendario.BindingContext);
             await AppInProva.Attendi(() => cvm.Appointments != null);
@@ -65,7 +65,7 @@ namespace GarveLor.Tests
             // A GPS fix older than 20 minutes is no position.
             DeviceState.SetLocation("gps", 44.3536, 11.7147, timeUtc: DateTime.UtcNow.AddHours(-1));
             await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
-            await AppInProva.AttendiPagina<Xamarin.Forms.Page>(p => !(p is GarveLor.Pages.Login.SplashPage));
+            await AppInProva.AttendiPagina<Page>(p => !(p is GarveLor.Pages.Login.SplashPage));
             // Once as the list is made and once as it appears (the position is read at once).
             Ui.QueueAnswers("Ok", "Ok");
             await AppInProva.ApriMenu(MenuType.InterventiVicini);
@@ -90,14 +90,21 @@ namespace GarveLor.Tests
             var lista = await ApriMieiInterventi();
             if (chiusi)
             {
-                var elenco = (ListInterventoPage)Ui.VisiblePage;
-                await AppInProva.Esegui(await Ui.RunAsync(() => elenco.ToolbarItems[1].Command));
+                await AppInProva.Esegui(await Pulsante(Ui.VisiblePage, "action_swap"));
                 await AppInProva.Attendi(() => lista.VisualizzaChiusi && lista.Interventi.Any(i => i.CodiceIntervento == codice));
             }
-            await AppInProva.Esegui(lista.Tap, await Ui.RunAsync(() => lista.Interventi.First(i => i.CodiceIntervento == codice)));
+            await ToccaRiga(Ui.VisiblePage, codice);
             var pagina = await AppInProva.AttendiPagina<InterventoPage>();
             return (pagina, await Ui.RunAsync(() => (InterventoViewModel)pagina.BindingContext));
         }
+
+        /// <summary>Taps the list's row of that intervention, as the platform's renderer does.</summary>
+        private static Task ToccaRiga(Page pagina, string codice) => Ui.RunAsync(() =>
+        {
+            var lista = Elementi<ListView>(pagina).Single();
+            var righe = ((IEnumerable<InterventoEsportato>)lista.ItemsSource).ToList();
+            lista.NotifyRowTapped(0, righe.FindIndex(i => i.CodiceIntervento == codice), null);
+        });
 
         /// <summary>The texts of the page's labels, as the screen shows them.</summary>
         internal static Task<List<string>> Testi(Element elemento) => Ui.RunAsync(() =>
@@ -135,8 +142,8 @@ namespace GarveLor.Tests
             await Ui.RunAsync(() => centrale.Navigation.PopAsync());
 
             await AppInProva.Esegui(await Pulsante(pagina, "action_cliente"));
-            var cliente = await AppInProva.AttendiPagina<Xamarin.Forms.Page>(p => p.Parent is GarveLor.Pages.Clienti.ClientePage);
-            Assert.Equal("101 • Panificio Verdi", await Ui.RunAsync(() => ((Xamarin.Forms.Page)cliente.Parent).Title));
+            var cliente = await AppInProva.AttendiPagina<Page>(p => p.Parent is GarveLor.Pages.Clienti.ClientePage);
+            Assert.Equal("101 • Panificio Verdi", await Ui.RunAsync(() => ((Page)cliente.Parent).Title));
             Assert.Empty(Ui.Errors);
         }
 
@@ -266,7 +273,7 @@ namespace GarveLor.Tests
             var vicini = await AppInProva.AttendiPagina<ListInterventiViciniPage>();
             var lista = await Ui.RunAsync(() => (ListInterventiViciniViewModel)vicini.BindingContext);
             await AppInProva.Attendi(() => lista.Interventi.Any(i => i.CodiceIntervento == "INT-0003"));
-            await AppInProva.Esegui(lista.Tap, await Ui.RunAsync(() => lista.Interventi.First(i => i.CodiceIntervento == "INT-0003")));
+            await ToccaRiga(vicini, "INT-0003");
             var pagina = await AppInProva.AttendiPagina<InterventoPage>();
             return (pagina, await Ui.RunAsync(() => (InterventoViewModel)pagina.BindingContext));
         }

@@ -64,7 +64,7 @@ namespace GarveLor.Tests
 
             // A stock article and a custom one.
             await Ui.RunAsync(() => vm.Articoli.Single(a => a.Codice == "BAT-12V7").IsSelezionato = true);
-            await Ui.RunAsync(() => ((IMenuItemController)articoli.ToolbarItems[0]).Activate());
+            await Ui.RunAsync(() => ((IMenuItemController)articoli.ToolbarItems.Single(t => ((FileImageSource)t.IconImageSource).File.Contains("action_aggiungi"))).Activate());
             var nuovo = await AppInProva.AttendiPagina<AggiungiArticoloCustomPage>();
             await Ui.RunAsync(() =>
             {
@@ -86,7 +86,7 @@ namespace GarveLor.Tests
             var compila = await Avanti<CompilaPageView>(causali);
             await Ui.RunAsync(() =>
             {
-                vm.TipoMetodologiaSvolgimentoSelezionato = vm.TipiMetodologiaSvolgimento.First();
+                vm.TipoMetodologiaSvolgimentoSelezionato = vm.TipiMetodologiaSvolgimento.Single(t => t.Id == JalleNix.TipoMetodologiaSvolgimento.SulPosto);
                 vm.DistanzaSelezionata = vm.Distanze.Single(d => d.Id == CalcolaDistanza.DaSedePiuRitorno);
                 vm.SpecificaInizio = true;
                 vm.OraInizio = new System.TimeSpan(8, 0, 0);
@@ -131,8 +131,9 @@ namespace GarveLor.Tests
                 Assert.Equal(8, relazione.DataInizio.Value.Hour);
                 Assert.Equal("info@panificioverdi.test", relazione.EmailCliente);
                 Assert.Equal(CalcolaDistanza.DaSedePiuRitorno, relazione.TipoCalcoloKm);
-                Assert.NotNull(relazione.FirmaTecnico);
-                Assert.NotNull(relazione.FirmaCliente);
+                Assert.Equal((int)JalleNix.TipoMetodologiaSvolgimento.SulPosto, relazione.TipoMetodologiaSvolgimento);
+                // The pad's drawings, as PNG.
+                Assert.All(new[] { relazione.FirmaTecnico, relazione.FirmaCliente }, f => Assert.Equal("PNG", System.Text.Encoding.ASCII.GetString(System.Convert.FromBase64String(f), 1, 3)));
             }
             Assert.Empty(Ui.Errors);
         }
@@ -152,7 +153,7 @@ namespace GarveLor.Tests
         {
             var (articoli, vm) = await IniziaRelazione();
 
-            await Ui.RunAsync(() => ((IMenuItemController)articoli.ToolbarItems[0]).Activate());
+            await Ui.RunAsync(() => ((IMenuItemController)articoli.ToolbarItems.Single(t => ((FileImageSource)t.IconImageSource).File.Contains("action_aggiungi"))).Activate());
             var nuovo = await AppInProva.AttendiPagina<AggiungiArticoloCustomPage>();
             Task Scrivi(string codice, string nome) => Ui.RunAsync(() =>
             {
