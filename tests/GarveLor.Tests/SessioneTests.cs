@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.Headless;
@@ -30,13 +29,15 @@ namespace GarveLor.Tests
             Assert.Contains(Ui.PagesShown, p => p is SplashPage);
         }
 
-        /// <summary>The splash after a failed sign-in: its view model, once both buttons show.</summary>
-        private static async Task<SplashScreenViewModel> SplashConPulsanti()
+        /// <summary>The splash after a failed sign-in, once both buttons show.</summary>
+        private static async Task<SplashPage> SplashConPulsanti()
         {
             var splash = await AppInProva.AttendiPagina<SplashPage>();
             await AppInProva.Attendi(() => splash.FindByName<Button>("butRetry").IsVisible && splash.FindByName<Button>("butLogin").IsVisible);
-            return await Ui.RunAsync(() => (SplashScreenViewModel)splash.BindingContext);
+            return splash;
         }
+
+        private static Task<SplashScreenViewModel> Vm(SplashPage splash) => Ui.RunAsync(() => (SplashScreenViewModel)splash.BindingContext);
 
         [Fact]
         public async Task J1_PasswordSalvataErrataAvvisaEAccediApreIlLogin()
@@ -46,7 +47,7 @@ namespace GarveLor.Tests
             await AppInProva.AttendiDialogo("Credenziali non valide");
             var splash = await SplashConPulsanti();
 
-            await AppInProva.Esegui(splash.Accedi);
+            await AppInProva.Esegui((await Vm(splash)).Accedi);
             var login = await AppInProva.AttendiPagina<LoginPage>();
             await AppInProva.Attendi(() => ((LoginViewModel)login.BindingContext).Username == AppInProva.Operatore);
             Assert.Empty(Ui.Errors);
@@ -60,12 +61,12 @@ namespace GarveLor.Tests
             await AppInProva.AttendiDialogo("Non sei connesso");
             var splash = await SplashConPulsanti();
             // Issue 4: the XAML key Splash_ReinserisciCredenziali, missing from the Designer, shows its Italian text.
-            var pagina = await AppInProva.AttendiPagina<SplashPage>();
-            Assert.Equal("Reinserisci credenziali", await Ui.RunAsync(() => pagina.FindByName<Button>("butLogin").Text));
+            Assert.Equal("Reinserisci credenziali", await Ui.RunAsync(() => splash.FindByName<Button>("butLogin").Text));
 
+            // The server is back on its port: Riprova signs in.
             var server = Server.Programma.Crea(new Uri("http://" + prova.Host).Port);
             await server.StartAsync();
-            await AppInProva.Esegui(splash.RiprovaAccesso);
+            await AppInProva.Esegui((await Vm(splash)).RiprovaAccesso);
             await AppInProva.AttendiPagina<ListCentralePage>();
             Assert.Single(Ui.Dialogs);
         }
