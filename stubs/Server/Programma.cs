@@ -33,7 +33,12 @@ namespace Server
         /// </summary>
         public static WebApplication Crea(int porta, string percorsoDati = null)
         {
-            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions
+            {
+                ContentRootPath = AppContext.BaseDirectory,
+                // The tests start many servers in one process; none watches its settings file.
+                Args = new[] { "--hostBuilder:reloadConfigOnChange=false" }
+            });
             builder.WebHost.ConfigureKestrel(k => k.Listen(IPAddress.Loopback, porta));
 
             percorsoDati = percorsoDati ?? Path.Combine(AppContext.BaseDirectory, "data.json");

@@ -30,11 +30,22 @@ namespace Xamarin.Forms
             DependencyService.Register<ISystemResourcesProvider, RisorseDiSistema>();
             if (!IsInitialized)
             {
-                MessagingCenter.Subscribe<Page, AlertArguments>(_iscritto, Page.AlertSignalName, (p, a) => Avviso(a));
-                MessagingCenter.Subscribe<Page, ActionSheetArguments>(_iscritto, Page.ActionSheetSignalName, (p, a) => Azioni(a));
-                MessagingCenter.Subscribe<Page, PromptArguments>(_iscritto, Page.PromptSignalName, (p, a) => Richiesta(a));
+                MessagingCenter.Subscribe<Page, AlertArguments>(_iscritto, Page.AlertSignalName, (p, a) => { if (Attiva(p)) Avviso(a); });
+                MessagingCenter.Subscribe<Page, ActionSheetArguments>(_iscritto, Page.ActionSheetSignalName, (p, a) => { if (Attiva(p)) Azioni(a); });
+                MessagingCenter.Subscribe<Page, PromptArguments>(_iscritto, Page.PromptSignalName, (p, a) => { if (Attiva(p)) Richiesta(a); });
             }
             IsInitialized = true;
+        }
+
+        /// <summary>
+        /// False for a page of an app that a new start replaced: its activity is gone, so its
+        /// dialogs show nowhere (and take no answer).
+        /// </summary>
+        private static bool Attiva(Element pagina)
+        {
+            while (pagina.Parent != null)
+                pagina = pagina.Parent;
+            return !(pagina is Application app) || app == Application.Current;
         }
 
         private static async void Avviso(AlertArguments a)
