@@ -6,8 +6,10 @@ using System.Threading.Tasks;
 using Android.Content;
 using Android.Headless;
 using GarveLor.Droid;
+using GarveLor.Pages.Login;
 using GarveLor.Pages.Menu;
 using GarveLor.Pages.Root;
+using GarveLor.ViewModels;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using ModelProject;
@@ -88,6 +90,21 @@ namespace GarveLor.Tests
         {
             await Attendi(() => Ui.Dialogs.Any(d => (d.Title + " " + d.Message).Contains(testo)));
             return Ui.Dialogs.Last(d => (d.Title + " " + d.Message).Contains(testo));
+        }
+
+        /// <summary>Fills the login page's username and password and taps Accedi.</summary>
+        public static async Task<LoginViewModel> Accedi(string utente, string password)
+        {
+            var pagina = await AttendiPagina<LoginPage>();
+            var vm = (LoginViewModel)pagina.BindingContext;
+            await Attendi(() => vm.AziendaSelezionata != null);
+            await Ui.RunAsync(() =>
+            {
+                vm.Username = utente;
+                vm.Password = password;
+            });
+            await Esegui(vm.Accedi);
+            return vm;
         }
 
         /// <summary>The root page's menu entries, as MenuPage lists them.</summary>

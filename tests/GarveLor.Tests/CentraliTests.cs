@@ -88,19 +88,6 @@ namespace GarveLor.Tests
             Assert.Equal(3, (await Cerca("")).Length);
         }
 
-        private static async Task Accedi(string utente, string password)
-        {
-            var pagina = await AppInProva.AttendiPagina<LoginPage>();
-            var vm = (LoginViewModel)pagina.BindingContext;
-            await AppInProva.Attendi(() => vm.AziendaSelezionata != null);
-            await Ui.RunAsync(() =>
-            {
-                vm.Username = utente;
-                vm.Password = password;
-            });
-            await AppInProva.Esegui(vm.Accedi);
-        }
-
         [Fact]
         public async Task J6_SchedeSecondoIDirittiEContrattoNonValidoRifiutato()
         {
@@ -111,7 +98,7 @@ namespace GarveLor.Tests
                 cliente.PuoVisualizzareEventi = false;
                 cliente.ComandiAbilitati = false;
             }
-            await Accedi(AppInProva.Cliente, AppInProva.PasswordCliente);
+            await AppInProva.Accedi(AppInProva.Cliente, AppInProva.PasswordCliente);
             var (pagina, vm) = await ListaCentrali(2);
 
             Ui.QueueAnswers("Ok");

@@ -71,25 +71,12 @@ namespace GarveLor.Tests
             Assert.Single(Ui.Dialogs);
         }
 
-        private static async Task<LoginViewModel> Accedi(string utente, string password)
-        {
-            var pagina = await AppInProva.AttendiPagina<LoginPage>();
-            var vm = (LoginViewModel)pagina.BindingContext;
-            await AppInProva.Attendi(() => vm.AziendaSelezionata != null);
-            await Ui.RunAsync(() =>
-            {
-                vm.Username = utente;
-                vm.Password = password;
-            });
-            await AppInProva.Esegui(vm.Accedi);
-            return vm;
-        }
 
         [Fact]
         public async Task J2_AccessoDallaPaginaDiLoginOperatoreECliente()
         {
             await AppInProva.AvviaAsync();
-            var vm = await Accedi(AppInProva.Operatore, AppInProva.PasswordOperatore);
+            var vm = await AppInProva.Accedi(AppInProva.Operatore, AppInProva.PasswordOperatore);
             Assert.Equal(AppInProva.NomeAzienda, vm.AziendaSelezionata.Nome);
             await AppInProva.AttendiPagina<ListCentralePage>();
             var voci = (await AppInProva.VociMenu()).Select(v => v.MenuType).ToList();
@@ -97,7 +84,7 @@ namespace GarveLor.Tests
             Assert.DoesNotContain(MenuType.Ticket, voci);
 
             await AppInProva.AvviaAsync();
-            await Accedi(AppInProva.Cliente, AppInProva.PasswordCliente);
+            await AppInProva.Accedi(AppInProva.Cliente, AppInProva.PasswordCliente);
             await AppInProva.AttendiPagina<ListCentralePage>();
             voci = (await AppInProva.VociMenu()).Select(v => v.MenuType).ToList();
             Assert.Contains(MenuType.Ticket, voci);
@@ -109,9 +96,9 @@ namespace GarveLor.Tests
         {
             await AppInProva.AvviaAsync();
             Ui.QueueAnswers("Ok", "Ok");
-            await Accedi(AppInProva.Operatore, "");
+            await AppInProva.Accedi(AppInProva.Operatore, "");
             await AppInProva.AttendiDialogo("Compila tutti i campi");
-            await Accedi(AppInProva.Operatore, "Sbagliata.1");
+            await AppInProva.Accedi(AppInProva.Operatore, "Sbagliata.1");
             await AppInProva.AttendiDialogo("Si è verificato un errore");
             Assert.IsType<LoginPage>(Ui.VisiblePage);
             Assert.Null(await new XamarinLocalProvider().GetCredenziali());
