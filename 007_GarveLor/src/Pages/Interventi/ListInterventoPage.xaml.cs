@@ -29,7 +29,6 @@ namespace GarveLor.Pages.Interventi
 
             Debug.WriteLine("ListInterventoPage1139:" + sw.Elapsed.TotalSeconds);
             InitializeComponent();
-            LoadPageContent();
 
             Debug.WriteLine("ListInterventoPage1142:" + sw.Elapsed.TotalSeconds);
             ListInterventi.ItemTapped += Tap;
@@ -66,7 +65,7 @@ namespace GarveLor.Pages.Interventi
         /// visibility bindings on Interventi decide which shows: the message when the list is
         /// empty, otherwise the list.
         /// </summary>
-        private void LoadPageContent()
+        private void InitializeComponent()
         {
             var inverseListToBoolConverter = new InverseListToBoolConverter();
             var listToBoolConverter = new ListToBoolConverter();
