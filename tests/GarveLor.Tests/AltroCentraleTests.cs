@@ -352,6 +352,7 @@ namespace GarveLor.Tests
             var ferri = await Ui.RunAsync(() => vm.ClientiFiltrati.Single());
             await Ui.RunAsync(() => box.ChooseSuggestion(ferri));
             Assert.Equal(ferri, await Ui.RunAsync(() => vm.ClienteSelezionato));
+            await Ui.RunAsync(() => vm.ModelloSelezionato = vm.Modelli.Single(m => m.Nome == "BX-128"));
             Ui.QueueAnswers("Ok");
             await AppInProva.Esegui(vm.InviaComando);
             await AppInProva.AttendiDialogo("Centrale creata con successo...");
@@ -359,7 +360,11 @@ namespace GarveLor.Tests
             var lvm = await Ui.RunAsync(() => (ListCentraliViewModel)lista.BindingContext);
             await AppInProva.Attendi(() => lvm.Centrali.Any(c => c.Nome == "Bar Sport"));
             lock (prova.Stato.Blocco)
-                Assert.Equal(ferri.Id, prova.Stato.Centrali.Single(c => c.Centrale.Nome == "Bar Sport").Centrale.IdCliente);
+            {
+                var barSport = prova.Stato.Centrali.Single(c => c.Centrale.Nome == "Bar Sport").Centrale;
+                Assert.Equal(ferri.Id, barSport.IdCliente);
+                Assert.Equal(("BX-128", (int?)2), (barSport.Modello, barSport.IdModelloCentrale));
+            }
             Assert.Empty(Ui.Errors);
         }
     }
