@@ -10,7 +10,6 @@ using GarveLor.Pages.Centrali;
 using GarveLor.Pages.Centrali.Centrale;
 using GarveLor.Pages.Impostazioni;
 using GarveLor.Pages.Menu;
-using GarveLor.Pages.Root;
 using GarveLor.ViewModels.Centrali.Eventi;
 using GarveLor.ViewModels.Impostazioni;
 using LibreriaComunicazioneComandi.ModelliComandi;
@@ -74,8 +73,7 @@ namespace GarveLor.Tests
         {
             var prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
             await AppInProva.AttendiPagina<ListCentralePage>();
-            Assert.DoesNotContain(await AppInProva.VociMenu(), v => v.MenuType == MenuType.Loghi);
-            await Ui.RunAsync(() => ((RootPage)Application.Current.MainPage).NavigateAsync(MenuType.Loghi));
+            await AppInProva.ApriMenu(MenuType.Loghi);
             var pagina = await AppInProva.AttendiPagina<LoghiPage>();
             var vm = await Ui.RunAsync(() => (LoghiViewModel)pagina.BindingContext);
             Assert.False(await Ui.RunAsync(() => vm.Salva.CanExecute(null)));

@@ -83,6 +83,8 @@ namespace GarveLor.Pages.Menu
 
                 if (App.Utente.GestioneVeicoliAbilitata)
                     menuItem.Add(new HomeMenuItem() { Title = TextResources.MainTabs_Veicoli, MenuType = MenuType.Veicoli, Icon = App.ConvertImage("Menu", "menu_veicoli") });
+
+                menuItem.Add(new HomeMenuItem() { Title = TextResources.MainTabs_Loghi, MenuType = MenuType.Loghi, Icon = App.ConvertImage("Menu", "menu_impostazioni") });
             }
 
             // Tickets are only for non-operators, and only with ticket permission.
