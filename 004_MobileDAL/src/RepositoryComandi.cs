@@ -108,7 +108,7 @@ namespace MobileDAL
                 ImpostaNote = impostaNote,
                 Note = note,
                 CodiceInstallatore = codiceInstallatore,
-                IdModello = modello?.Id,
+                IdModello = modello.Id,
                 TipoPerifericaComunicazione = tipoPeriferica.Id == -1 ? (int?) null : tipoPeriferica.Id,
                 Username = username,
                 Password = password,
