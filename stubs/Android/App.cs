@@ -48,18 +48,6 @@ namespace Android.App
         {
         }
 
-        protected virtual void OnPause()
-        {
-        }
-
-        protected virtual void OnStop()
-        {
-        }
-
-        protected virtual void OnDestroy()
-        {
-        }
-
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
         }
@@ -67,9 +55,6 @@ namespace Android.App
         public Task PerformCreate(Bundle savedInstanceState = null) => Ui.RunAsync(() => OnCreate(savedInstanceState));
         public Task PerformStart() => Ui.RunAsync(OnStart);
         public Task PerformResume() => Ui.RunAsync(OnResume);
-        public Task PerformPause() => Ui.RunAsync(OnPause);
-        public Task PerformStop() => Ui.RunAsync(OnStop);
-        public Task PerformDestroy() => Ui.RunAsync(OnDestroy);
     }
 
     public abstract class Service : Context

@@ -190,12 +190,6 @@ namespace Android.Widget
         public event EventHandler Click;
 
         public void SetBackgroundColor(Android.Graphics.Color color) => BackgroundColor = color;
-
-        public bool PerformClick()
-        {
-            Click?.Invoke(this, EventArgs.Empty);
-            return Click != null;
-        }
     }
 
     /// <summary>Plays nothing: it records the address it was given and prints when it starts.</summary>

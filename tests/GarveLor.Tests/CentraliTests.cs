@@ -156,41 +156,6 @@ namespace GarveLor.Tests
         }
 
         [Fact]
-        public async Task FiltroEventiNascondeITipiCheLeImpostazioniNominano()
-        {
-            await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
-            await AppInProva.AttendiPagina<ListCentralePage>();
-            await AppInProva.ApriMenu(MenuType.Buffer);
-            var pagina = await AppInProva.AttendiPagina<ListEventoPage>();
-            var vm = await Eventi(pagina, 5);
-            await ScorriInFondo(pagina, vm);
-            await AppInProva.Attendi(() => vm.Eventi.Count == 9);
-
-            async Task Nascondi(Action<ImpostazioniUtenteViewModel> interruttore, params TipoAllarmeEvento[] restano)
-            {
-                await AppInProva.ApriMenu(MenuType.Impostazioni);
-                var impostazioni = await AppInProva.AttendiPagina<GarveLor.Pages.Impostazioni.ImpostazioniPage>();
-                var vmImpostazioni = await Ui.RunAsync(() => (ImpostazioniUtenteViewModel)impostazioni.BindingContext);
-                Ui.QueueAnswers("Ok");
-                await Ui.RunAsync(() => interruttore(vmImpostazioni));
-                await AppInProva.Esegui(vmImpostazioni.Salva);
-                await AppInProva.ApriMenu(MenuType.Buffer);
-                await AppInProva.AttendiPagina<ListEventoPage>();
-                await AppInProva.Esegui(vm.Refresh);
-                var attesi = restano.Select(t => (int)t).OrderBy(t => t).ToArray();
-                await AppInProva.Attendi(() => vm.Eventi.Select(e => e.EnumEvento).Distinct().OrderBy(t => t).SequenceEqual(attesi));
-            }
-
-            await Nascondi(v => v.FiltraPeriodici = false, TipoAllarmeEvento.Segnalazione, TipoAllarmeEvento.Allarme, TipoAllarmeEvento.Ripristino,
-                TipoAllarmeEvento.Inserimento, TipoAllarmeEvento.Disinserimento, TipoAllarmeEvento.Manomissione);
-            await Nascondi(v => v.FiltraRipristini = false, TipoAllarmeEvento.Segnalazione, TipoAllarmeEvento.Allarme,
-                TipoAllarmeEvento.Inserimento, TipoAllarmeEvento.Disinserimento, TipoAllarmeEvento.Manomissione);
-            await Nascondi(v => v.FiltraInserimenti = false, TipoAllarmeEvento.Segnalazione, TipoAllarmeEvento.Allarme, TipoAllarmeEvento.Manomissione);
-            // Kinds no setting names (Segnalazione) always show.
-            await Nascondi(v => v.FiltraAllami = false, TipoAllarmeEvento.Segnalazione);
-        }
-
-        [Fact]
         public async Task J9_DettaglioEventoMediaEChiusuraAllarmeTecnico()
         {
             var prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);

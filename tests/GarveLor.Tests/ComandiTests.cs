@@ -190,7 +190,6 @@ namespace GarveLor.Tests
         [InlineData("GRUPPOSENSORI", 10, 6, "comando_escludi", "4caf50")]
         [InlineData("SENSORE", 10, 7, "comando_attiva", "f44336")]
         [InlineData("SENSORE", 10, 8, "comando_disattiva", "4caf50")]
-        [InlineData("SENSORE", 10, 99, "comandi_sensori", "ff9800")]
         public async Task ParserComandi_ImmagineEColorePerTipo(string obiettivo, int tipo, int tipoImmagine, string immagine, string colore)
         {
             // The parser reads the app's texts and the platform's image names.

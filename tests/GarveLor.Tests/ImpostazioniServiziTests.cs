@@ -40,6 +40,8 @@ namespace GarveLor.Tests
             var prima = await Ui.RunAsync(() => buffer.Eventi.ToList());
             var nascosti = new[] { TipoAllarmeEvento.Allarme, TipoAllarmeEvento.AllarmeRapina, TipoAllarmeEvento.Manomissione, TipoAllarmeEvento.TestPeriodico };
             Assert.Contains(prima, e => nascosti.Contains((TipoAllarmeEvento)e.EnumEvento));
+            // Kinds no setting names (Segnalazione) always show, alarms hidden or not.
+            Assert.Contains(prima, e => (TipoAllarmeEvento)e.EnumEvento == TipoAllarmeEvento.Segnalazione);
 
             await AppInProva.ApriMenu(MenuType.Impostazioni);
             var pagina = await AppInProva.AttendiPagina<ImpostazioniPage>();

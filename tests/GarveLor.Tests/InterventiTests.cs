@@ -33,18 +33,11 @@ namespace GarveLor.Tests
         }
 
         [Fact]
-        public async Task J27_MieiInterventiRicercaChiusiECalendario()
+        public async Task J27_MieiInterventiChiusiECalendario()
         {
             var vm = await ApriMieiInterventi();
             var pagina = (ListInterventoPage)Ui.VisiblePage;
             Assert.Equal(new[] { "INT-0001" }, await Ui.RunAsync(() => vm.Interventi.Select(i => i.CodiceIntervento).ToArray()));
-
-            var ricerca = await Ui.RunAsync(() => Elementi<SearchBar>(pagina).Single());
-            await Ui.RunAsync(() => ricerca.Text = "telecamera");
-            Assert.Empty(await Ui.RunAsync(() => vm.Interventi.ToList()));
-            await Ui.RunAsync(() => ricerca.Text = "batteria");
-            Assert.Single(await Ui.RunAsync(() => vm.Interventi.ToList()));
-            await Ui.RunAsync(() => ricerca.Text = "");
 
             // Toolbar: the open/closed toggle, then the calendar.
             await AppInProva.Esegui(await Pulsante(pagina, "action_swap"));
@@ -333,9 +326,10 @@ namespace GarveLor.Tests
             var pagina = await AppInProva.AttendiPagina<ListInterventoPage>();
             var vm = await Ui.RunAsync(() => (ListInterventoViewModel)pagina.BindingContext);
             await AppInProva.Attendi(() => vm.Interventi?.Count == 3);
+            var ricerca = await Ui.RunAsync(() => Elementi<SearchBar>(pagina).Single());
             async Task<string[]> Cerca(string testo)
             {
-                await Ui.RunAsync(() => vm.FiltroRicerca = testo);
+                await Ui.RunAsync(() => ricerca.Text = testo);
                 return await Ui.RunAsync(() => vm.Interventi.Select(i => i.CodiceIntervento).OrderBy(c => c).ToArray());
             }
             // Title, code and description whatever the case; every word must match; client number.

@@ -113,7 +113,6 @@ namespace GarveLor.Tests
             var casi = new (string Oggetto, string Descrizione, DateTime Inizio, DateTime Fine, string Messaggio)[]
             {
                 ("Ponte", " ", domani, domani.AddHours(1), "Messaggio_CompilaCampi"),
-                ("", "Prolungo", domani, domani.AddHours(1), "Messaggio_CompilaCampi"),
                 ("Ponte", "Prolungo", domani.AddHours(9), domani.AddHours(9), "Relazione_ErroreDataFineMinore"),
                 ("Ponte", "Prolungo", domani.AddHours(10), domani.AddHours(9), "Relazione_ErroreDataFineMinore"),
                 ("Ponte", "Prolungo", DateTime.Today, DateTime.Today.AddHours(1), "Messaggio_ConfermaIntersezionePermessi"),

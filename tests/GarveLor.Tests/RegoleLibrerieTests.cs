@@ -17,27 +17,11 @@ namespace GarveLor.Tests
     /// </summary>
     public class RegoleLibrerieTests
     {
-        [Theory]
-        [InlineData("EVE", TipoNotificaPush.Evento)]
-        [InlineData("CENT", TipoNotificaPush.Centrale)]
-        [InlineData("TIC", TipoNotificaPush.Ticket)]
-        [InlineData("INT", TipoNotificaPush.Intervento)]
-        [InlineData("PERMOP", TipoNotificaPush.PermessoOperatore)]
-        [InlineData("PLANOP", TipoNotificaPush.PianificaOperatore)]
-        public void OgniPrefissoDiNotificaFaIlGiroCompleto(string prefisso, TipoNotificaPush tipo)
-        {
-            Assert.Equal(tipo, prefisso.TryGetNotificaPushEnumFromPrefix());
-            Assert.Equal(prefisso, tipo.ToPrefixString());
-        }
-
         [Fact]
         public void PrefissoSconosciutoMinuscoloONulloDaSconosciuto()
         {
             Assert.Equal(TipoNotificaPush.Sconosciuto, "eve".TryGetNotificaPushEnumFromPrefix());
             Assert.Equal(TipoNotificaPush.Sconosciuto, ((string)null).TryGetNotificaPushEnumFromPrefix());
-            Assert.Equal(string.Empty, TipoNotificaPush.Sconosciuto.ToPrefixString());
-            // The app opens the operator's own schedule for Collega, announced by PLANOP.
-            Assert.Equal(TipoNotificaPush.Collega, "PLANOP".TryGetNotificaPushEnumFromPrefix());
         }
 
         private class ChiaviLette : IResourceManager

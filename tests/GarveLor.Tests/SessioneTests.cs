@@ -60,7 +60,7 @@ namespace GarveLor.Tests
             var prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore, serverAcceso: false);
             await AppInProva.AttendiDialogo("Non sei connesso");
             var splash = await SplashConPulsanti();
-            // Issue 4: the XAML key Splash_ReinserisciCredenziali, missing from the Designer, shows its Italian text.
+            // The XAML key Splash_ReinserisciCredenziali, missing from the Designer, shows its Italian text.
             Assert.Equal("Reinserisci credenziali", await Ui.RunAsync(() => splash.FindByName<Button>("butLogin").Text));
 
             // The server is back on its port: Riprova signs in.

@@ -11,29 +11,12 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class FormsAppCompatActivity : Activity
     {
-        private bool _inPausa;
-
         /// <summary>Makes the app current, shows its MainPage and starts it (SendStart).</summary>
         protected void LoadApplication(Xamarin.Forms.Application application)
         {
             Xamarin.Forms.Application.Current = application;
             PageLifecycle.Attach(application);
             application.SendStart();
-        }
-
-        protected override void OnResume()
-        {
-            base.OnResume();
-            if (_inPausa)
-                Xamarin.Forms.Application.Current?.SendResume();
-            _inPausa = false;
-        }
-
-        protected override void OnStop()
-        {
-            base.OnStop();
-            _inPausa = true;
-            Xamarin.Forms.Application.Current?.SendSleep();
         }
     }
 
