@@ -380,13 +380,8 @@ internal static class Schermo
             case ListView lista:
                 ((IListViewController)lista).NotifyRowTapped(Righe(lista).ToList().IndexOf(voce.Riga), null);
                 break;
-            case SelectableItemsView selezione when selezione.SelectionMode != SelectionMode.None:
-                selezione.SelectedItem = voce.Riga;
-                break;
             case ItemsView v:
-                var tappabile = new[] { VistaRiga(v, voce.Riga) }.Concat(Discendenti(VistaRiga(v, voce.Riga))).OfType<View>()
-                    .First(e => e.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
-                tappabile.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(tappabile);
+                Premi(Controlli(VistaRiga(v, voce.Riga)).OfType<View>().First(e => e.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));
                 break;
             case AutoSuggestBox casella:
                 casella.ChooseSuggestion(voce.Riga);

@@ -13,7 +13,6 @@ using GarveLor.Pages.Root;
 using GarveLor.ViewModels;
 using GarveLor.ViewModels.Centrali;
 using GarveLor.ViewModels.Centrali.Eventi;
-using GarveLor.ViewModels.Impostazioni;
 using ModelProject;
 using Xamarin.Forms;
 using Xunit;
