@@ -174,15 +174,6 @@ namespace Xamarin.Forms.Platform.Android
         {
         }
 
-        public View Element { get; private set; }
-
-        public void SetElement(View element)
-        {
-            var vecchio = Element;
-            Element = element;
-            OnElementChanged(new ElementChangedEventArgs<View>(vecchio, element));
-        }
-
         protected virtual void OnElementChanged(ElementChangedEventArgs<View> e)
         {
         }
