@@ -254,7 +254,7 @@ namespace GarveLor.Tests
             await AppInProva.Attendi(() => intent().Length == 1);
             await Tocca<ContattoEsportato>(pagina, c => c.Tipo == 2);
             await AppInProva.Attendi(() => intent().Length == 2);
-            Assert.Equal(new[] { (Intent.ActionDial, "tel:+39 333 9876543"), (Intent.ActionView, "mailto:giulia.verdi@panificioverdi.example") },
+            Assert.Equal(new[] { (Intent.ActionDial, "tel:+39 333 9876543"), (Intent.ActionView, "mailto:giulia.verdi@panificioverdi.test") },
                 intent().Select(i => (i.Action, i.Data.ToString())));
             Assert.Empty(Ui.Errors);
         }

@@ -62,8 +62,10 @@ namespace GarveLor.Tests
             var (articoli, vm) = await IniziaRelazione();
             var prova = Prova;
 
-            // A stock article and a custom one.
-            await Ui.RunAsync(() => vm.Articoli.Single(a => a.Codice == "BAT-12V7").IsSelezionato = true);
+            // Two stock articles chosen under two searches, and a custom one added under the second.
+            var ricerca = await Ui.RunAsync(() => Elementi<SearchBar>(articoli).Single());
+            await Ui.RunAsync(() => { ricerca.Text = "bat"; vm.Articoli.Single().IsSelezionato = true; });
+            await Ui.RunAsync(() => { ricerca.Text = "sir"; vm.Articoli.Single().Quantita = 2; });
             await Ui.RunAsync(() => ((IMenuItemController)articoli.ToolbarItems.Single(t => ((FileImageSource)t.IconImageSource).File.Contains("action_aggiungi"))).Activate());
             var nuovo = await AppInProva.AttendiPagina<AggiungiArticoloCustomPage>();
             await Ui.RunAsync(() =>
@@ -74,6 +76,8 @@ namespace GarveLor.Tests
             });
             await Conferma(nuovo);
             await AppInProva.AttendiPagina<ScegliArticoliView>();
+            await Ui.RunAsync(() => ricerca.Text = "");
+            Assert.Contains("CAVO-4", await Ui.RunAsync(() => vm.Articoli.Select(a => a.Codice).ToList()));
 
             var tecnici = await Avanti<ScegliTecniciView>(articoli);
             await Ui.RunAsync(() => vm.Tecnici.Single(t => t.Nome == "Luca Bianchi").IsSelezionato = true);
@@ -108,7 +112,7 @@ namespace GarveLor.Tests
             var riepilogo = await Avanti<RiepilogoCompilaRelazioneView>(compila2);
             await AppInProva.Attendi(() => vm.KmDistanza != null);
             var testi = await Testi(riepilogo);
-            Assert.Contains("1 x Batteria 12V 7Ah\n1 x Cavo schermato 4 poli".Replace("\n", System.Environment.NewLine), testi);
+            Assert.Contains("1 x Batteria 12V 7Ah\n1 x Cavo schermato 4 poli\n2 x Sirena esterna".Replace("\n", System.Environment.NewLine), testi);
             Assert.Contains("Controllo batterie", testi);
             Assert.Contains("Guasto", testi);
             Assert.Contains("Luca Bianchi", testi);
@@ -125,7 +129,7 @@ namespace GarveLor.Tests
                 var intervento = prova.Stato.Interventi.Single(i => i.Intervento.CodiceIntervento == "INT-0001");
                 var relazione = intervento.Relazione;
                 Assert.Equal(StatoIntervento.Chiuso, intervento.Intervento.StatoIntervento);
-                Assert.Equal(new[] { "BAT-12V7", "CAVO-4" }, relazione.Articoli.Select(a => a.Codice).OrderBy(c => c).ToArray());
+                Assert.Equal(new[] { "BAT-12V7 1", "CAVO-4 1", "SIR-EST 2" }, relazione.Articoli.Select(a => $"{a.Codice} {a.Quantita}").OrderBy(c => c).ToArray());
                 Assert.Equal("Luca Bianchi", relazione.Colleghi.Single().Nome);
                 Assert.Equal(2, relazione.Ore);
                 Assert.Equal(8, relazione.DataInizio.Value.Hour);

@@ -12,6 +12,7 @@ using CyroLio.Helpers;
 
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -128,18 +129,27 @@ namespace CyroLio.ViewModelsBase.Intereventi
                     return;
                 }
                 _articoli = value;
+                _articoli.CollectionChanged += ArticoliAggiunti;
                 RaisePropertyChanged(nameof(Articoli));
+            }
+        }
+        // An article added to the shown list (a custom one) joins every article, so later searches keep it.
+        private void ArticoliAggiunti(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.Action == NotifyCollectionChangedAction.Add)
+            {
+                _articoliTotali.InsertRange(0, e.NewItems.Cast<ArticoloViewModel>());
             }
         }
         public string ArticoliSelezionatiString
         {
             get
             {
-                if (Articoli == null || !Articoli.Any(a => a.Quantita > 0 && a.IsSelezionato))
+                if (_articoliTotali == null || !_articoliTotali.Any(a => a.Quantita > 0 && a.IsSelezionato))
                 {
                     return null;
                 }
-                return Articoli.Where(a => a.Quantita > 0 && a.IsSelezionato).OrderBy(a => a.Nome).Select(a => $"{a.Quantita} x {a.Nome}").Aggregate((a1, a2) => a1 + Environment.NewLine + a2);
+                return _articoliTotali.Where(a => a.Quantita > 0 && a.IsSelezionato).OrderBy(a => a.Nome).Select(a => $"{a.Quantita} x {a.Nome}").Aggregate((a1, a2) => a1 + Environment.NewLine + a2);
             }
         }
         public ObservableCollection<TecnicoViewModel> Tecnici
@@ -699,7 +709,7 @@ namespace CyroLio.ViewModelsBase.Intereventi
 
                 Loading = true;
 
-                List<ArticoloViewModel> articoliSelezionati = Articoli.Where(c => c.Quantita > 0).ToList();
+                List<ArticoloViewModel> articoliSelezionati = _articoliTotali.Where(c => c.Quantita > 0).ToList();
                 List<ArticoloSerializzabile> articoliSerializzabili = articoliSelezionati.Select(c => new ArticoloSerializzabile(c.GetArticoloEsportato(), c.Quantita)).ToList();
                 List<CollegaRelazioneSerializzabile> tecnici = TecniciOreSelezionati
                     .Where(c => c.IsSelezionato)
