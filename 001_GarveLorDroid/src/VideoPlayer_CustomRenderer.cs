@@ -41,6 +41,9 @@ namespace GarveLor.Droid
         {
             base.OnElementChanged(e);
 
+            if (e.NewElement == null)
+                return;
+
             var datiUrl = (VideoPlayerView)e.NewElement;
             // The VideoView is disposed when the element raises OnDistruzione, so its lifetime
             // follows the Forms element.
