@@ -58,6 +58,9 @@ namespace MobileDAL
                     }
                 }
 
+                if (!dataResponse.IsSuccessStatusCode)
+                    return null;
+
                 using (var stream = await dataResponse.Content.ReadAsStreamAsync())
                 {
                     using (var sr = new StreamReader(stream))
