@@ -13,7 +13,7 @@ namespace MobileDAL.OldRepositories
         private readonly string _username;
         private readonly string _password;
         readonly string _host;
-        static List<CentraleEsportata> _centrali;
+        List<CentraleEsportata> _centrali;
 
         public OldRepositoryCentrali(string username, string password, string host)
         {
