@@ -30,12 +30,13 @@ namespace MobileDAL.OldRepositories
 		}
 
 		/// <summary>
-		/// Credentials go in clear text in the query string; _username and _password are not
-		/// escaped, so a password containing '&amp;' or '=' would break the parameters.
+		/// Credentials go in clear text in the query string; _password comes already escaped from
+		/// OnlineDataProvider and _username is URL-encoded here, so characters such as '&amp;' or
+		/// '=' stay inside their parameter.
 		/// </summary>
 		private string StrAuth()
 		{
-			return "user=" + _username + "&psw=" + _password;
+			return "user=" + WebUtility.UrlEncode(_username) + "&psw=" + _password;
 		}
 
 		public async Task<List<ArticoloEsportato>> GetArticoli()
