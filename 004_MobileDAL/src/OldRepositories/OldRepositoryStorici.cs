@@ -58,7 +58,7 @@ namespace MobileDAL.OldRepositories
 
         public Task<StoricoEventoEsportato> GetEvento(Guid idEvento, Guid? idCentrale = null)
         {
-            return null;
+            return Task.FromResult<StoricoEventoEsportato>(null);
         }
     }
 }
