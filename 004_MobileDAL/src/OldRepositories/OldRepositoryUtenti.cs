@@ -26,7 +26,7 @@ namespace MobileDAL.OldRepositories
             _host = host;
         }
 
-        string StrAuth() => $"user={_username}&psw={_password}";
+        string StrAuth() => $"user={WebUtility.UrlEncode(_username)}&psw={_password}";
 
         public async Task<EsitoLogin> GetEsitoLogin()
         {
@@ -87,7 +87,7 @@ namespace MobileDAL.OldRepositories
 
         public Task<List<InterventoEsportato>> GetPianificaOperatore(Guid idOperatore)
         {
-            return null;
+            return Task.FromResult<List<InterventoEsportato>>(null);
         }
 
         public async Task<List<InterventoEsportato>> GetInterventiClienti(Guid? idCliente = null)
@@ -281,7 +281,7 @@ namespace MobileDAL.OldRepositories
 
         public Task<PermessoOperatoreEsportato> GetPermessoOperatore(Guid idPermesso)
         {
-            return null;
+            return Task.FromResult<PermessoOperatoreEsportato>(null);
         }
 
         public async Task<bool> EliminaPermessoOperatore(Guid idPermesso)
