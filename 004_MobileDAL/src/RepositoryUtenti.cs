@@ -95,7 +95,13 @@ namespace MobileDAL
             {
                 // The SSL probe runs first so that ConnettoreWeb.SslForzato is set before the
                 // login address is built; the result itself is not checked here.
-                await GetSsl();
+                try
+                {
+                    ConnettoreWeb.SslForzato = await ConnettoreWeb.IsPageAvaible(ConnettoreWeb.GetPath("Test", "interfacciamento", host, "", true), 20);
+                }
+                catch (Exception)
+                {
+                }
 
                 Dictionary<string, string> tokenDetails = new Dictionary<string, string>
                 {
