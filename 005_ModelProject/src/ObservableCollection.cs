@@ -19,12 +19,12 @@ namespace ModelProject
         private List<T> eventiRefresh = new List<T>();
 
         /// <summary>
-        /// Nothing in this class adds to eventiRefresh, so on its own this returns without raising
-        /// anything.
+        /// Returns without raising anything only when both eventiRefresh and the collection are
+        /// empty.
         /// </summary>
         public void Reload()
         {
-            if (!this.eventiRefresh.Any())
+            if (!this.eventiRefresh.Any() && !this.Items.Any())
                 return;
 
             base.OnCollectionChanged(new System.Collections.Specialized.NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
