@@ -66,6 +66,11 @@ namespace GarveLor
 
         public static App CurrentApp => _app;
 
+        /// <summary>
+        /// Selezione finestra in corso
+        /// </summary>
+        internal Task SelezioneInCorso { get; set; }
+
         public static CyroLio.ViewModelsBase.Utente.UtenteViewModel Utente
         {
             get => CostantiApp.Utente;
@@ -112,7 +117,7 @@ namespace GarveLor
             
             // This call is not awaited. The constructor returns with the splash page showing while
             // the sign-in continues.
-            EseguiSelezioneFinestra(UnitOfWork);
+            SelezioneInCorso = EseguiSelezioneFinestra(UnitOfWork);
         }
 
 
@@ -642,10 +647,10 @@ namespace GarveLor
         protected override void OnResume()
         {
             base.OnResume();
-            // Sign-in runs again only while the splash is still the main page, for example after a
-            // failed attempt. Resuming from any other page leaves it alone.
-            if (MainPage is Pages.Login.SplashPage)
-                EseguiSelezioneFinestra(UnitOfWork);
+            // Sign-in runs again only while the splash is still the main page and no attempt is
+            // running, for example after a failed attempt. Resuming from any other page leaves it alone.
+            if (MainPage is Pages.Login.SplashPage && (SelezioneInCorso == null || SelezioneInCorso.IsCompleted))
+                SelezioneInCorso = EseguiSelezioneFinestra(UnitOfWork);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace GarveLor.ViewModels
 
         protected override async void ExeRiprovaAccesso()
         {
-            await App.CurrentApp.EseguiSelezioneFinestra(App.UnitOfWork);
+            await (App.CurrentApp.SelezioneInCorso = App.CurrentApp.EseguiSelezioneFinestra(App.UnitOfWork));
         }
     }
 }
