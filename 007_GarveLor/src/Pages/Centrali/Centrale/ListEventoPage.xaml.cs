@@ -77,12 +77,12 @@ namespace GarveLor.Pages.Centrali.Centrale
                 DebugHelper.WriteLine(ex);
             }
 
+            _timerAttivo = _rinnovaOrario;
             return _rinnovaOrario;
         }
         protected override void OnDisappearing()
         {
             _rinnovaOrario = false;
-            _timerAttivo = false;
             base.OnDisappearing();
         }
 
