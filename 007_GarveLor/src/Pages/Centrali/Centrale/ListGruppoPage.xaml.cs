@@ -57,13 +57,14 @@ namespace GarveLor.Pages.Centrali.Centrale
 			}
 			// Returning false stops the Device.StartTimer loop, so the timer ends on the first
 			// tick after OnDisappearing clears this flag.
+			if (!_rinnovaOrario)
+				_timerAttivo = false;
 			return _rinnovaOrario;
 		}
 
 		protected override void OnDisappearing()
 		{
 			_rinnovaOrario = false;
-			_timerAttivo = false;
 			base.OnDisappearing();
 		}
 	}
