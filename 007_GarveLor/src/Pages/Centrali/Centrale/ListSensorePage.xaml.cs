@@ -58,13 +58,13 @@ namespace GarveLor.Pages.Centrali.Centrale
 
       // Returning false stops Device.StartTimer, so the timer ends on the first tick after
       // OnDisappearing clears this flag; it keeps running while the page is visible.
+      if (!_rinnovaOrario) _timerAttivo = false;
       return _rinnovaOrario;
     }
 
     protected override void OnDisappearing()
     {
       _rinnovaOrario = false;
-      _timerAttivo = false;
 
       base.OnDisappearing();
     }
