@@ -35,8 +35,16 @@ namespace GarveLor.Pages.Menu
                 {
                     // The logo is written to disk as icona.png and then loaded by path. A later
                     // logo overwrites the same file.
-                    await CostantiApp.UnitOfWork.ProviderLocale.WriteFileFromBase64("icona", LogoBase64, ".png");
-                    Src = System.IO.Path.Combine(CostantiApp.UnitOfWork.ProviderLocale.GetRootFolder(), "icona.png");
+                    try
+                    {
+                        await CostantiApp.UnitOfWork.ProviderLocale.WriteFileFromBase64("icona", LogoBase64, ".png");
+                        Src = System.IO.Path.Combine(CostantiApp.UnitOfWork.ProviderLocale.GetRootFolder(), "icona.png");
+                    }
+                    catch (Exception ex)
+                    {
+                        // The default app icon stays in place when the logo cannot be written.
+                        DebugHelper.WriteLine(ex);
+                    }
                 }
 
                 LogoImmagine.Source = ImageSource.FromFile(Src);
