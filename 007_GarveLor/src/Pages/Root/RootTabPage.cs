@@ -27,6 +27,7 @@ namespace GarveLor.Pages.Root
     {
         private Page _pageDaPush;
         private bool _mostratoMessaggioAccesso = false;
+        private bool _pushInAttesa = false;
 
         public RootTabPage(Page pageDaPush = null)
         {
@@ -76,6 +77,15 @@ namespace GarveLor.Pages.Root
             // The "other" tab is always added and is last.
             Children.Add( LoadTab( paginaAltro, TextResources.MainTabs_Altro, "menu_altro", true ) );
 
+            // The page appeared before any tab existed: push the requested page now.
+            if ( _pushInAttesa && CurrentPage != null ) {
+                _pushInAttesa = false;
+                if ( _pageDaPush is NoTabPage noTabPageInAttesa )
+                    await CurrentPage.Navigation.PushModalAsync( noTabPageInAttesa, false );
+                else
+                    await CurrentPage.Navigation.PushAsync( _pageDaPush );
+            }
+
             // Runs after all tabs are added, so a failure here does not remove tabs.
             await SaveIconIfExist();
 
@@ -105,6 +115,10 @@ namespace GarveLor.Pages.Root
                 // Tabs are filled asynchronously, so CurrentPage may not be set yet; failures of
                 // the push are swallowed.
                 if ( _pageDaPush != null ) {
+                    if ( CurrentPage == null ) {
+                        _pushInAttesa = true;
+                        return;
+                    }
                     // NoTabPage is shown modally without animation so it covers the tabs; other
                     // pages are pushed inside the current tab.
                     if ( _pageDaPush is NoTabPage noTabPage )
