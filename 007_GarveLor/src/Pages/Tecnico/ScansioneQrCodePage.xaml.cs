@@ -98,6 +98,7 @@ namespace GarveLor.Pages.Tecnico
 
         protected override void OnDisappearing()
         {
+            zxing.IsScanning = false;
             base.OnDisappearing();
         }
 
