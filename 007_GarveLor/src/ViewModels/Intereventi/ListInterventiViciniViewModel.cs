@@ -37,7 +37,7 @@ namespace GarveLor.ViewModels.Intereventi
         /// </summary>
         protected override async void MostraMessaggio(string messaggio, string titolo)
         {
-            await _page?.DisplayAlert(titolo, messaggio, TextResources.Ok);
+            await (_page?.DisplayAlert(titolo, messaggio, TextResources.Ok) ?? Task.CompletedTask);
         }
 
         protected override async Task ShowInternetAssente()
