@@ -230,8 +230,8 @@ namespace CyroLio.ViewModelsBase.Centrali
 
 
         /// <summary>
-        /// Sends only when an operator, or a user with a name entered, has filled both title and
-        /// description; otherwise shows the fill-in-the-fields warning.
+        /// Sends only when an operator, or a user with a name entered, has filled title and
+        /// description and a type is selected; otherwise shows the fill-in-the-fields warning.
         /// </summary>
         private async void ExeInvia()
         {
@@ -240,7 +240,7 @@ namespace CyroLio.ViewModelsBase.Centrali
                 return;
 
             if (IsOperatore || !string.IsNullOrEmpty(Utente))
-                if (!string.IsNullOrEmpty(Titolo) && !string.IsNullOrEmpty(Descrizione))
+                if (!string.IsNullOrEmpty(Titolo) && !string.IsNullOrEmpty(Descrizione) && TipoSelezionato != null)
                 {
                     Loading = true;
 
