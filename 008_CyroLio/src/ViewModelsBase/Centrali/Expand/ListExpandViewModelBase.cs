@@ -45,9 +45,9 @@ namespace CyroLio.ViewModelsBase.Centrali.Expand
                 AddInterventi();
             if (centrale.ContieneTelecamere)
                 AddTelecamere();
-            // Code changing is offered to non-operators here. AddCambiaCodici also has its own
-            // rule for operators.
-            if (!CostantiApp.Utente.IsOperatore)
+            // Code changing is offered to non-operators and to operators who may view sensitive
+            // info. AddCambiaCodici also has its own rule for operators.
+            if (!CostantiApp.Utente.IsOperatore || CostantiApp.Utente.PuoVisualizzareInfoSensibili)
                 AddCambiaCodici();
             if (CostantiApp.Utente.IsOperatore)
             {
