@@ -141,13 +141,13 @@ namespace CyroLio.ViewModelsBase.Centrali.Expand
                 var list = await CostantiApp.UnitOfWork.ContestoOnline.RepositoryCentrali.GetUsciteCentrale(_idCentrale);
                 // A failed or empty answer leaves the list as it is, so an empty reply never
                 // clears the screen.
-                if (list == null || !list.Any())
+                if (list == null || !list.Any() || Uscite == null)
                     return;
 
                 foreach (var uscita in list)
                 {
                     // SingleOrDefault throws if two items share the same Id with a different
-                    // state. Uscite must already be loaded here, or this line throws on null.
+                    // state. Uscite is known to be loaded here.
                     var trovato = Uscite.SingleOrDefault(s => s.Id == uscita.Id && s.Stato != uscita.Stato);
                     if (trovato != null)
                     {
