@@ -195,7 +195,7 @@ namespace CyroLio.ViewModelsBase.Centrali.Gruppi
                 var gruppi = await CostantiApp.UnitOfWork.ContestoOnline.RepositoryCentrali.GetGruppiSensoriCentrale(_idCentrale);
 
                 // An empty or null answer leaves the current list as it is.
-                if (gruppi == null || !gruppi.Any())
+                if (gruppi == null || !gruppi.Any() || Gruppi == null)
                     return;
 
                 foreach (var gruppo in gruppi)
