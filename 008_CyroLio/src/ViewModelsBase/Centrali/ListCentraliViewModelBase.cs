@@ -13,10 +13,9 @@ namespace CyroLio.ViewModelsBase.Centrali
     public abstract class ListCentraliViewModelBase : ViewModelBase
     {
         /// <summary>
-        /// Static: the full unfiltered list is shared by every instance, so a later load replaces
-        /// what other instances filter.
+        /// The full unfiltered list loaded by this instance.
         /// </summary>
-        private static List<CentraleListItem> _centraliTotali = null;
+        private List<CentraleListItem> _centraliTotali = null;
         private ObservableCollection<CentraleListItem> _centrali;
         private string _messaggioPerUtente;
         private bool _isRefreshing;
