@@ -194,12 +194,13 @@ namespace CyroLio.ViewModelsBase.Centrali.Sensori
                 }
                 else
                 {
-                    // For a group, the list compared below ends up as the group's local sensors,
-                    // whatever this call returns.
+                    // For a group, the list compared below is the one returned by the server, or
+                    // the group's local sensors when the call returns nothing.
                     var nuoviSensori = await CostantiApp.UnitOfWork.ContestoOnline.RepositoryCentrali.GetSensoriGruppo(_gruppo.Id);
-                    if (_sensori != null)
+                    if (nuoviSensori != null)
                         sensori = nuoviSensori;
-                    sensori = _gruppo.Sensori;
+                    else
+                        sensori = _gruppo.Sensori;
                 }
 
                 // Only sensors already in the list whose state changed are replaced, in place, so
