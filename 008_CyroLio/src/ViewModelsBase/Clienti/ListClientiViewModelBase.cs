@@ -45,7 +45,7 @@ namespace CyroLio.ViewModelsBase.Clienti
             IsRefreshing = false;
 
             // A null result means no connection, and the static list stays null. If Filtra then
-            // runs, it will throw because the list constructors reject null.
+            // runs, it treats the missing list as empty.
             if (_clientiTotali == null)
                 await ShowInternetAssente();
             else
@@ -121,7 +121,7 @@ namespace CyroLio.ViewModelsBase.Clienti
             // An empty filter shows the whole list. A filter made only of spaces ends up with no
             // words and also shows everything.
             if (string.IsNullOrEmpty(filtro))
-                Clienti = new ObservableCollection<ClienteEsportato>(_clientiTotali);
+                Clienti = new ObservableCollection<ClienteEsportato>(_clientiTotali ?? new List<ClienteEsportato>());
             else
             {
                 // Case-insensitive search. Each space-separated word must match, either inside the
@@ -129,7 +129,7 @@ namespace CyroLio.ViewModelsBase.Clienti
                 // named Rossi whose number contains 12.
                 filtro = filtro.ToLower().Trim();
 
-                var clienti = new List<ClienteEsportato>(_clientiTotali);
+                var clienti = new List<ClienteEsportato>(_clientiTotali ?? new List<ClienteEsportato>());
                 var split = filtro.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
                 if (split.Any())
