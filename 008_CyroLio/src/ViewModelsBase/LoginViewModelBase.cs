@@ -190,8 +190,12 @@ namespace CyroLio.ViewModelsBase
 
             if (!string.IsNullOrEmpty(Username) && !string.IsNullOrEmpty(Password))
             {
-                // AziendaSelezionata is dereferenced here, so it is null only if no companies were
-                // loaded.
+                // AziendaSelezionata is null only if no companies were loaded.
+                if (AziendaSelezionata == null)
+                {
+                    await ShowInternetAssente();
+                    return;
+                }
                 await Login(Username, Password, AziendaSelezionata.Indirizzo, true, 
                     AziendaSelezionata.VersioneProtocollo, AziendaSelezionata.Nome);
             }
