@@ -114,13 +114,15 @@ namespace CyroLio.ViewModelsBase.Ticket
             }
             DateTime data = DateTime.Now;
             // The response is either a timestamp or "True". With "True" the failed parse leaves
-            // data at DateTime.MinValue, not at the DateTime.Now set above. Any other text is
+            // data at DateTime.MinValue, so data is set back to DateTime.Now. Any other text is
             // shown as an error and nothing is added.
             if (!DateTime.TryParse(dataAggiornamento, out data) && dataAggiornamento != "True")
             {
                 await MostraMessaggio(CostantiApp.ResourceManager.GetString("TitoloMessaggio_Errore"), CostantiApp.ResourceManager.GetString("Messaggio_ErroreGenerico"));
                 return;
             }
+            if (dataAggiornamento == "True")
+                data = DateTime.Now;
 
             AggiornamentoTicketEsportato aggiornamento = new AggiornamentoTicketEsportato { Messaggio = NuovoMessaggio, FromAzienda = CostantiApp.Utente.IsOperatore, DataAggiornamento = data, Nome = CostantiApp.Utente.NomeCognome };
             // The message is added both to the model and to the bound collection. The bound
