@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using Interfacce;
 using ModelProject;
@@ -24,7 +25,7 @@ namespace MobileDAL.OldRepositories
 
         private string StrAuth()
         {
-            return $"user={_username}&psw={_password}";
+            return $"user={WebUtility.UrlEncode(_username)}&psw={_password}";
         }
 
         public async Task<bool> CheckHasCentrali()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Threading.Tasks;
 using Interfacce;
 using ModelProject;
@@ -22,7 +23,7 @@ namespace MobileDAL.OldRepositories
 
         private string StrAuth()
         {
-            return $"user={_username}&psw={_password}";
+            return $"user={WebUtility.UrlEncode(_username)}&psw={_password}";
         }
 
         // Non c'è il webservice

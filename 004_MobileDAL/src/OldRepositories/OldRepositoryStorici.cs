@@ -1,6 +1,7 @@
 using Interfacce;
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Globalization;
 using ModelProject;
 using System.Threading.Tasks;
@@ -21,7 +22,7 @@ namespace MobileDAL.OldRepositories
             _host = host;
         }
 
-        string StrAuth() => $"user={_username}&psw={_password}";
+        string StrAuth() => $"user={WebUtility.UrlEncode(_username)}&psw={_password}";
 
 
         public async Task<List<StoricoEventoEsportato>> GetEventiCentrale(Guid idCentrale, DateTime partenza)
