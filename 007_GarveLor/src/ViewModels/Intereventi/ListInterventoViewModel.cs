@@ -68,7 +68,7 @@ namespace GarveLor.ViewModels.Intereventi
 
         protected override async void MostraMessaggio(string messaggio, string titolo)
         {
-            await _page?.DisplayAlert(titolo, messaggio, TextResources.Ok);
+            await (_page?.DisplayAlert(titolo, messaggio, TextResources.Ok) ?? Task.CompletedTask);
         }
 
         public override async void ExeTap(InterventoEsportato intervento)
