@@ -202,6 +202,11 @@ namespace GarveLor.Tests
         [Fact]
         public async Task J19_CambioCodiceDiUnUtente()
         {
+            // An operator who may see sensitive data has the entry too.
+            var (_, centraleOperatore) = await ApriCentrale(Negozio);
+            await ApriAltro(centraleOperatore, "Cambia codici");
+            await AppInProva.AttendiPagina<ListUtentePage>();
+
             var (prova, centrale) = await ApriCentrale(Negozio, AppInProva.Cliente, AppInProva.PasswordCliente);
             await ApriAltro(centrale, "Cambia codici");
             var pagina = await AppInProva.AttendiPagina<ListUtentePage>();
