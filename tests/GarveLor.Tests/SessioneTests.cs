@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.Headless;
@@ -102,6 +103,28 @@ namespace GarveLor.Tests
             await AppInProva.AttendiDialogo("Si è verificato un errore");
             Assert.IsType<LoginPage>(Ui.VisiblePage);
             Assert.Null(await new XamarinLocalProvider().GetCredenziali());
+        }
+
+        [Fact]
+        public async Task J2_SenzaAziendeAccediAvvisaDellaConnessione()
+        {
+            var prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
+            await AppInProva.AttendiPagina<ListCentralePage>();
+            File.Delete(Path.Combine(prova.Cartella, "aziende.json"));
+            Ui.QueueAnswers("Ok", "Ok");
+            await AppInProva.ApriMenu(MenuType.Logout);
+            var vm = (LoginViewModel)(await AppInProva.AttendiPagina<LoginPage>()).BindingContext;
+            await AppInProva.AttendiDialogo("Nessuna connessione");
+
+            await Ui.RunAsync(() =>
+            {
+                vm.Username = AppInProva.Operatore;
+                vm.Password = AppInProva.PasswordOperatore;
+            });
+            await AppInProva.Esegui(vm.Accedi);
+            await AppInProva.Attendi(() => Ui.Dialogs.Count(d => d.Message.Contains("Nessuna connessione")) == 2);
+            Assert.IsType<LoginPage>(Ui.VisiblePage);
+            Assert.Empty(Ui.Errors);
         }
 
         [Fact]
