@@ -19,7 +19,7 @@ namespace Server
     public class StatoServer
     {
         /// <summary>
-        /// Key string the app encrypts the password with (004_MobileDAL OnlineDataProvider).
+        /// Key string the app encrypts the password with (MobileDAL OnlineDataProvider).
         /// </summary>
         public const string ChiaveApp = "<chiave-crittografia>";
 
