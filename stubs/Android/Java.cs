@@ -1,4 +1,4 @@
-// Stand-in for the Java.Lang, Java.Util and Java.IO bindings of Mono.Android that 001 uses:
+// Stand-in for the Java.Lang, Java.Util and Java.IO bindings of Mono.Android that GarveLor.Droid uses:
 // the base of every Android object, UUID, Locale and File.
 using System;
 

@@ -13,7 +13,7 @@ using Xunit;
 namespace GarveLor.Tests
 {
     /// <summary>
-    /// Rules of the libraries (006, 002, 008, 004) that the jobs rest on.
+    /// Rules of the libraries (JalleNix, ColorConverters, CyroLio, MobileDAL) that the jobs rest on.
     /// </summary>
     public class RegoleLibrerieTests
     {
