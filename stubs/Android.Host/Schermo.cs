@@ -39,7 +39,7 @@ internal static class Schermo
     private static readonly Dictionary<object, View> _visteRighe = new Dictionary<object, View>();
     private static Page _paginaRighe;
     private static readonly CultureInfo _italiano = new CultureInfo("it-IT");
-    private static readonly MethodInfo _contesto = typeof(BindableObject).GetMethod("GetContext", BindingFlags.NonPublic | BindingFlags.Instance);
+    private static readonly MethodInfo _getContext = typeof(BindableObject).GetMethod("GetContext", BindingFlags.NonPublic | BindingFlags.Instance);
 
     public static Task LeggiAsync() => Task.Factory.StartNew(() =>
     {
@@ -231,7 +231,7 @@ internal static class Schermo
 
     private static string Percorso(BindableObject oggetto, BindableProperty proprieta)
     {
-        var contesto = _contesto.Invoke(oggetto, new object[] { proprieta });
+        var contesto = _getContext.Invoke(oggetto, new object[] { proprieta });
         return (contesto?.GetType().GetField("Binding").GetValue(contesto) as Binding)?.Path;
     }
 

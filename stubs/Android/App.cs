@@ -259,20 +259,20 @@ namespace Android.App
     /// <summary>A system dialog; shown through the same answers as the Forms dialogs (Android.Headless.Ui).</summary>
     public class AlertDialog : Java.Lang.Object
     {
-        private readonly Builder _b;
+        private readonly Builder _builder;
 
-        private AlertDialog(Builder b)
+        private AlertDialog(Builder builder)
         {
-            _b = b;
+            _builder = builder;
         }
 
         public void Show()
         {
             var pulsanti = new List<(string Testo, EventHandler<DialogClickEventArgs> Azione, int Quale)>();
-            if (_b.Positivo.Testo != null) pulsanti.Add((_b.Positivo.Testo, _b.Positivo.Azione, -1));
-            if (_b.Negativo.Testo != null) pulsanti.Add((_b.Negativo.Testo, _b.Negativo.Azione, -2));
-            if (_b.Neutro.Testo != null) pulsanti.Add((_b.Neutro.Testo, _b.Neutro.Azione, -3));
-            Ui.ShowChoice("dialog", _b.Titolo, _b.Messaggio, pulsanti.ConvertAll(p => p.Testo), scelta =>
+            if (_builder.Positivo.Testo != null) pulsanti.Add((_builder.Positivo.Testo, _builder.Positivo.Azione, -1));
+            if (_builder.Negativo.Testo != null) pulsanti.Add((_builder.Negativo.Testo, _builder.Negativo.Azione, -2));
+            if (_builder.Neutro.Testo != null) pulsanti.Add((_builder.Neutro.Testo, _builder.Neutro.Azione, -3));
+            Ui.ShowChoice("dialog", _builder.Titolo, _builder.Messaggio, pulsanti.ConvertAll(p => p.Testo), scelta =>
             {
                 var p = pulsanti[scelta];
                 p.Azione?.Invoke(this, new DialogClickEventArgs(p.Quale));

@@ -236,7 +236,7 @@ namespace GarveLor.Tests
         }
 
         /// <summary>The views of the page with a tap gesture, in the page's order: address, technicians, last update.</summary>
-        private static Task TocCaGesto(Page pagina, int indice) => Ui.RunAsync(() =>
+        private static Task ToccaGesto(Page pagina, int indice) => Ui.RunAsync(() =>
         {
             var vista = Elementi<View>(pagina).Where(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()).ElementAt(indice);
             vista.GestureRecognizers.OfType<TapGestureRecognizer>().Single().Command.Execute(null);
@@ -246,7 +246,7 @@ namespace GarveLor.Tests
         public async Task J31_StoricoDegliAggiornamenti()
         {
             var (pagina, _) = await ApriIntervento("INT-0001");
-            await TocCaGesto(pagina, 2);
+            await ToccaGesto(pagina, 2);
             var storico = await AppInProva.AttendiPagina<AggiornamentiInterventoPage>();
             var vm = await Ui.RunAsync(() => (AggiornamentiInterventoViewModel)storico.BindingContext);
             await AppInProva.Attendi(() => vm.Aggiornamenti != null);
@@ -275,7 +275,7 @@ namespace GarveLor.Tests
         public async Task J32_TecniciDellIntervento()
         {
             var (pagina, _) = await ApriInterventoDiLuca();
-            await TocCaGesto(pagina, 1);
+            await ToccaGesto(pagina, 1);
             var tecnici = await AppInProva.AttendiPagina<TecniciInterventoPage>();
             var testi = await Testi(tecnici);
             Assert.Contains("Luca Bianchi", testi);
