@@ -30,7 +30,7 @@ namespace GarveLor.Tests
 
         /// <summary>Taps the row of a list, as a finger does.</summary>
         private static Task Tocca(ListView lista, object riga) => Ui.RunAsync(() =>
-            ((IListViewController)lista).NotifyRowTapped(((System.Collections.IEnumerable)lista.ItemsSource).Cast<object>().ToList().IndexOf(riga), null));
+            ((IListViewController)lista).NotifyRowTapped(lista.ItemsSource.Cast<object>().ToList().IndexOf(riga), null));
 
         /// <summary>The panel list once loaded, with its view model.</summary>
         private static async Task<(ListCentralePage, ListCentraliViewModel)> ListaCentrali(int quante)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -60,7 +59,7 @@ namespace GarveLor.Tests
         internal static Task Tocca<T>(Page pagina, Func<T, bool> scelta) => AppInProva.Attendi(() =>
         {
             var lista = pagina.FindByName<ListView>("Lista");
-            var righe = ((IEnumerable)lista.ItemsSource)?.Cast<object>().ToList() ?? new List<object>();
+            var righe = lista.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
             int indice = righe.FindIndex(r => r is T riga && scelta(riga));
             if (indice >= 0)
                 lista.NotifyRowTapped(0, indice, null);
