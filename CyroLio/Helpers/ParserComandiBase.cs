@@ -375,11 +375,11 @@ namespace CyroLio.Helpers
 
 								// Scenario and miscellaneous entries are leaf commands with no
 								// children, and their keys come straight from the command.
-								var str = GeneraComandoViewModel(idCentrale, comando.Testo, chiave1: comando.Tipo, chiave2: comando.Parametro);
-								str.TipoRichiestaCodice = comando.TipoRichiestaCodice;
-								str.TipoElaborazione = comando.TipoElaborazione;
+								var comandoScenario = GeneraComandoViewModel(idCentrale, comando.Testo, chiave1: comando.Tipo, chiave2: comando.Parametro);
+								comandoScenario.TipoRichiestaCodice = comando.TipoRichiestaCodice;
+								comandoScenario.TipoElaborazione = comando.TipoElaborazione;
 
-								linkComandiScenari.Comandi.Add(str);
+								linkComandiScenari.Comandi.Add(comandoScenario);
 							}
 							else
 							{
@@ -389,11 +389,11 @@ namespace CyroLio.Helpers
 									madre.Add(linkComandiVari);
 								}
 
-								var str = GeneraComandoViewModel(idCentrale, comando.Testo, chiave1: comando.Tipo, chiave2: comando.Parametro);
-								str.TipoRichiestaCodice = comando.TipoRichiestaCodice;
-								str.TipoElaborazione = comando.TipoElaborazione;
+								var comandoVario = GeneraComandoViewModel(idCentrale, comando.Testo, chiave1: comando.Tipo, chiave2: comando.Parametro);
+								comandoVario.TipoRichiestaCodice = comando.TipoRichiestaCodice;
+								comandoVario.TipoElaborazione = comando.TipoElaborazione;
 
-								linkComandiVari.Comandi.Add(str);
+								linkComandiVari.Comandi.Add(comandoVario);
 							}
 						}
 					}

@@ -318,11 +318,11 @@ namespace CyroLio.ViewModelsBase.Intereventi
 		{
 			var possibilita = await CostantiApp.UnitOfWork.ContestoOnline.RepositoryInteventi.GetPossibilitaPresaInCaricoIntervento(_intervento.IdIntervento);
 
-			var partecipante = true;
+			var comeResponsabile = true;
 			// With no answer from the server the job-wide path is used, as if the user were
 			// responsible.
 			if (possibilita == null)
-				partecipante = true;
+				comeResponsabile = true;
 			else if (possibilita.Partecipante && possibilita.Responsabile)
 			{
 				// ChiediScelta is true when the "Partecipante" button is pressed, so the negation
@@ -335,14 +335,14 @@ namespace CyroLio.ViewModelsBase.Intereventi
 					CostantiApp.ResourceManager.GetString("Partecipante"),
 					CostantiApp.ResourceManager.GetString("Responsabile")));
 
-				partecipante = responsabile;
+				comeResponsabile = responsabile;
 			}
 			else if (possibilita.Partecipante ^ possibilita.Responsabile)
 			{
 				// Exactly one flag is set here. Only Responsabile gives true and goes to
 				// SetAggiornamento; only Partecipante gives false and goes to the participant
 				// operation.
-				partecipante = possibilita.Responsabile;
+				comeResponsabile = possibilita.Responsabile;
 			}
 			else if (!possibilita.Partecipante && !possibilita.Responsabile)
 			{
@@ -350,7 +350,7 @@ namespace CyroLio.ViewModelsBase.Intereventi
 				return;
 			}
 
-			if (partecipante)
+			if (comeResponsabile)
 				await SetAggiornamento(StatoIntervento.PartecipanteAssegnato);
 			else
 				await SetOperazioneOperatoreIntervento(OperazioneOperatoreIntervento.PartecipanteAssegnato);

@@ -73,7 +73,7 @@ namespace CyroLio.ViewModelsBase.Scheduler
                 fine = intervento.DataFine ?? inizio.Value.AddMinutes(intervento.MinutiPianificati ?? 30);
             }
 
-            var datarifvisRange = false;
+            var usaDateOperatore = false;
             if ((intervento.IsPartecipante)
                 && intervento.OperatoriIntervento?.Count > 0)
             {
@@ -92,13 +92,13 @@ namespace CyroLio.ViewModelsBase.Scheduler
                     // An all-day job does not clamp End, since its fine is midnight of today and
                     // would cut the operator's slot.
                     if (End > fine && !allday) End = fine.Value;
-                    datarifvisRange = true;
+                    usaDateOperatore = true;
                     AllDay = false;
                 }
             }
 
             // Used when the current operator is not a participant or has no dates of their own.
-            if (!datarifvisRange)
+            if (!usaDateOperatore)
             {
                 Start = inizio ?? default(DateTime);
                 End = fine ?? default(DateTime);

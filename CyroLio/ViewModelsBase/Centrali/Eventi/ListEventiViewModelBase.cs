@@ -156,35 +156,35 @@ namespace CyroLio.ViewModelsBase.Centrali.Eventi
             {
                 // Read once per event, so a change of settings applies from the next call; missing
                 // settings mean nothing is hidden.
-                ImpostazioniUtente utente = CostantiApp.Utente.GetImpostazioni() ?? new ImpostazioniUtente();
+                ImpostazioniUtente impostazioni = CostantiApp.Utente.GetImpostazioni() ?? new ImpostazioniUtente();
                 switch ((TipoAllarmeEvento) storico.EnumEvento)
                 {
                     case TipoAllarmeEvento.Allarme:
-                        if (!utente.AllarmiFiltrati)
+                        if (!impostazioni.AllarmiFiltrati)
                             pool.Add(storico);
                         break;
                     case TipoAllarmeEvento.AllarmeRapina:
-                        if (!utente.AllarmiFiltrati)
+                        if (!impostazioni.AllarmiFiltrati)
                             pool.Add(storico);
                         break;
                     case TipoAllarmeEvento.Ripristino:
-                        if (!utente.RipristiniFiltrati)
+                        if (!impostazioni.RipristiniFiltrati)
                             pool.Add(storico);
                         break;
                     case TipoAllarmeEvento.Inserimento:
-                        if (!utente.InserimentiFiltrati)
+                        if (!impostazioni.InserimentiFiltrati)
                             pool.Add(storico);
                         break;
                     case TipoAllarmeEvento.Disinserimento:
-                        if (!utente.InserimentiFiltrati)
+                        if (!impostazioni.InserimentiFiltrati)
                             pool.Add(storico);
                         break;
                     case TipoAllarmeEvento.Manomissione:
-                        if (!utente.AllarmiFiltrati)
+                        if (!impostazioni.AllarmiFiltrati)
                             pool.Add(storico);
                         break;
                     case TipoAllarmeEvento.TestPeriodico:
-                        if (!utente.TestPeriodiciFiltrati)
+                        if (!impostazioni.TestPeriodiciFiltrati)
                             pool.Add(storico);
                         break;
                     default:
