@@ -70,9 +70,7 @@ namespace CyroLio.ViewModelsBase.Centrali
 
             if (tipi != null)
             {
-                var x = new List<TipoTicketEsportato>();
-                x = tipi;
-                Tipi = new ObservableCollection<TipoTicketEsportato>(x);
+                Tipi = new ObservableCollection<TipoTicketEsportato>(tipi);
                 // First() throws if the service returns an empty list, so an empty type list is
                 // not handled here.
                 TipoSelezionato = Tipi.First();

@@ -67,8 +67,7 @@ namespace CyroLio.ViewModelsBase.Centrali
         {
             if (idCentrale == null)
                 return null;
-            var tip = await CostantiApp.UnitOfWork.ContestoOnline.RepositoryCentrali.GetCentrale(idCentrale.Value);
-            return tip;
+            return await CostantiApp.UnitOfWork.ContestoOnline.RepositoryCentrali.GetCentrale(idCentrale.Value);
         }
 
         public string FiltroRicerca
@@ -173,17 +172,17 @@ namespace CyroLio.ViewModelsBase.Centrali
             else
             {
                 filtro = filtro.ToLower().Trim();
-                var item = new List<CentraleListItem>(_centraliTotali);
-                var param = filtro.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                if (param.Any())
+                var centrali = new List<CentraleListItem>(_centraliTotali);
+                var parole = filtro.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (parole.Any())
                 {
-                    param = param.Distinct().ToArray();
-                    foreach (string s in param)
-                        item =
-                            item.Where(
+                    parole = parole.Distinct().ToArray();
+                    foreach (string s in parole)
+                        centrali =
+                            centrali.Where(
                                 c => c.Nome.ToLower().Contains(s) || c.IdNumerico.ToLower().Contains(s)).ToList();
                 }
-                Centrali = new ObservableCollection<CentraleListItem>(item);
+                Centrali = new ObservableCollection<CentraleListItem>(centrali);
             }
             // Ends the refresh indicator even when filtering was started by typing.
             IsRefreshing = false;

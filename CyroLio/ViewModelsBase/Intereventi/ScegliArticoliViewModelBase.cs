@@ -875,7 +875,7 @@ namespace CyroLio.ViewModelsBase.Intereventi
 
             Stati = Enum.GetValues(typeof(StatoImpiantoIntervento))
                 .Cast<StatoImpiantoIntervento>()
-                .Where(tipo => (int)tipo != (int)StatoImpiantoIntervento.Imposta)
+                .Where(tipo => tipo != StatoImpiantoIntervento.Imposta)
                 .Select(tipo => new EnumViewModel<StatoImpiantoIntervento>(tipo, StringGetter.GetString(tipo)))
                 .ToList();
 
@@ -883,7 +883,7 @@ namespace CyroLio.ViewModelsBase.Intereventi
 
             TipiMetodologiaSvolgimento = Enum.GetValues(typeof(TipoMetodologiaSvolgimento))
                 .Cast<TipoMetodologiaSvolgimento>()
-                .Where(tipo => (int)tipo != (int)TipoMetodologiaSvolgimento.Imposta)
+                .Where(tipo => tipo != TipoMetodologiaSvolgimento.Imposta)
                 .Select(tipo => new EnumViewModel<TipoMetodologiaSvolgimento>(tipo, StringGetter.GetString(tipo)))
                 .ToList();
             TipoMetodologiaSvolgimentoSelezionato = intervento.TipoMetodologiaSvolgimento != TipoMetodologiaSvolgimento.Imposta ?

@@ -36,9 +36,9 @@ namespace CyroLio.ViewModelsBase.Centrali.Colleghi
             SchedulerStartDate = DateTime.Today;
             // Every enum value gets a status and a label entry, so the scheduler can map any
             // StatoIntervento or EnumPriorita it receives.
-            var enumVals = ((StatoIntervento[])Enum.GetValues(typeof(StatoIntervento))).Cast<StatoIntervento>();
+            var enumVals = (StatoIntervento[])Enum.GetValues(typeof(StatoIntervento));
             AppointmentStatuses = new ObservableCollection<AppointmentStatusViewModel>(enumVals.Select(ConvertStatus));
-            var enumLabels = ((EnumPriorita[])Enum.GetValues(typeof(EnumPriorita))).Cast<EnumPriorita>();
+            var enumLabels = (EnumPriorita[])Enum.GetValues(typeof(EnumPriorita));
             AppointmentLabels = new ObservableCollection<AppointmentLabelsViewModel>(enumLabels.Select(ConvertLabel));
             // Not awaited: the constructor returns while loading runs, and exceptions thrown after
             // the first await are not observed here.
