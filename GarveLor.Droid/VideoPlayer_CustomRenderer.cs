@@ -44,12 +44,12 @@ namespace GarveLor.Droid
             if (e.NewElement == null)
                 return;
 
-            var datiUrl = (VideoPlayerView)e.NewElement;
+            var videoPlayer = (VideoPlayerView)e.NewElement;
             // The VideoView is disposed when the element raises OnDistruzione, so its lifetime
             // follows the Forms element.
-            datiUrl.OnDistruzione += DatiUrlOnOnDistruzione;
+            videoPlayer.OnDistruzione += VideoPlayerOnDistruzione;
              
-            _url = datiUrl.Url;
+            _url = videoPlayer.Url;
             // The layout is inflated without attaching and then added explicitly, so the
             // FindViewById calls below search this renderer's own children.
             view = (((Activity)Context)).LayoutInflater.Inflate(Resource.Layout.video_view, this, false);
@@ -67,7 +67,7 @@ namespace GarveLor.Droid
             _videoView.Error += VideoViewOnError;
         }
 
-        private void DatiUrlOnOnDistruzione()
+        private void VideoPlayerOnDistruzione()
         {
             try
             {
@@ -100,10 +100,10 @@ namespace GarveLor.Droid
 
 
             Toast.MakeText(Context, "Errore nella riproduzione del Video", ToastLength.Short).Show();
-            Show_Dialog_Inner DIA = new Show_Dialog_Inner(Context);
+            Show_Dialog_Inner dialogo = new Show_Dialog_Inner(Context);
             // Only a YES answer opens the video externally. Any other result leaves the view as it
             // is.
-            if (await DIA.ShowDialog("Errore", "Questo telefono attualmente non permette la riproduzione diretta crittografata del video,si desidera scaricarlo per riprodurlo localmente?", true, false, Show_Dialog_Inner.MessageResult.YES, Show_Dialog_Inner.MessageResult.NO, Show_Dialog_Inner.MessageResult.NONE, 16843605) == Show_Dialog_Inner.MessageResult.YES)
+            if (await dialogo.ShowDialog("Errore", "Questo telefono attualmente non permette la riproduzione diretta crittografata del video,si desidera scaricarlo per riprodurlo localmente?", true, false, Show_Dialog_Inner.MessageResult.YES, Show_Dialog_Inner.MessageResult.NO, Show_Dialog_Inner.MessageResult.NONE, 16843605) == Show_Dialog_Inner.MessageResult.YES)
             {
                 OpenVideo();
 
@@ -168,8 +168,8 @@ namespace GarveLor.Droid
             // OpenAppGeneric_Droid is given the original URL on the UI thread.
             activity.RunOnUiThread(() =>
             {
-                OpenAppGeneric_Droid OAND = new OpenAppGeneric_Droid();
-                OAND.OpenApp(_url);
+                OpenAppGeneric_Droid apriApp = new OpenAppGeneric_Droid();
+                apriApp.OpenApp(_url);
 
             });
         }

@@ -122,7 +122,7 @@ namespace GarveLor.Droid.NotifichePush
 			// API 26 and later require StartForegroundService for a service started from the
 			// background; the started service then has to call StartForeground promptly or the
 			// system stops it.
-			if ((int)Build.VERSION.SdkInt >= 26)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
 			{
 				
 				Android.App.Application.Context.StartForegroundService(serviceToStart);
@@ -151,9 +151,9 @@ namespace GarveLor.Droid.NotifichePush
 				if (last.IsFromMockProvider)
 					return null;
 
-				var currentTime = UnixTimeStampToDateTime(last.Time);
-				var timespan = DateTime.UtcNow - currentTime;
-				if (timespan.TotalMinutes > 20)
+				var dataoraLocation = UnixTimeStampToDateTime(last.Time);
+				var diff = DateTime.UtcNow - dataoraLocation;
+				if (diff.TotalMinutes > 20)
 					return null;
 
 				return new Interfacce.PosizioneCorrente
@@ -323,11 +323,10 @@ namespace GarveLor.Droid.NotifichePush
 
 			try
 			{
-				var par = disp;
 				// Sizes are in dp: 1080 pixels at Density 3.0 gives 360; the cast truncates any
 				// fraction.
-				var width = ConvertPixelsToDp(par.WidthPixels, disp);
-				var height = ConvertPixelsToDp(par.HeightPixels, disp);
+				var width = ConvertPixelsToDp(disp.WidthPixels, disp);
+				var height = ConvertPixelsToDp(disp.HeightPixels, disp);
 				_dettagliGrafici = $"Res:{width}x{height};Dpi:X:{disp.Xdpi} Y:{disp.Ydpi}";
 			}
 			catch (Exception e)
@@ -576,7 +575,7 @@ namespace GarveLor.Droid.NotifichePush
 			// From API 29 background location is a separate grant, so a granted fine-location
 			// result is replaced by the background-location status; the returned value is Granted
 			// only when both are held.
-			if ((int)Build.VERSION.SdkInt >= 29)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
 			{
 				status = ContextCompat.CheckSelfPermission(contesto, Android.Manifest.Permission.AccessFineLocation);
 				if (status == Permission.Granted)

@@ -311,17 +311,17 @@ namespace GarveLor.Droid.ServiziLocalizzazione
         // providers and can return null when none match.
         private string GetBestLocationProviderPss(Android.Locations.LocationManager lm, Android.Locations.Criteria locationCriteria)
         {
-            var rr = lm.GetProviders(true);
+            var providers = lm.GetProviders(true);
 
 
-            foreach (var prr in rr)
+            foreach (var provider in providers)
             {
-                Log.Debug(logTag, $"QUESTO E UN PROVIDER:{prr}");
+                Log.Debug(logTag, $"QUESTO E UN PROVIDER:{provider}");
             }
 
 
 
-            if (rr.Contains(LocationManager.GpsProvider))
+            if (providers.Contains(LocationManager.GpsProvider))
                 return LocationManager.GpsProvider;
 
             return lm.GetBestProvider(locationCriteria, true);
@@ -554,7 +554,7 @@ namespace GarveLor.Droid.ServiziLocalizzazione
             String invioApposto = "BO";
 
             // Fallback device identifier, used when the local phone info has none.
-            String tokken = "MINOSO";
+            String identificativoTelefono = "MINOSO";
 
 
 
@@ -565,15 +565,15 @@ namespace GarveLor.Droid.ServiziLocalizzazione
                 var wp = new XamarinLocalProvider();
 
                 DatiAccesso credo = await wp.GetCredenziali();   //Prendo credenziali Account Salvate
-                InformazioniTelefonoLocali inforTelefono = await wp.GetInfoTelefonoLocali();
+                InformazioniTelefonoLocali infoTelefono = await wp.GetInfoTelefonoLocali();
 
-                if (!string.IsNullOrEmpty(inforTelefono?.IdentificativoTelefono))
+                if (!string.IsNullOrEmpty(infoTelefono?.IdentificativoTelefono))
                 {
-                    tokken = inforTelefono.IdentificativoTelefono;
+                    identificativoTelefono = infoTelefono.IdentificativoTelefono;
                 }
 
                 // When GPSBloccato is set on the phone info, nothing is sent.
-                var gpsBloccato = inforTelefono != null && inforTelefono.GPSBloccato;
+                var gpsBloccato = infoTelefono != null && infoTelefono.GPSBloccato;
 
                
                 int tentativi = 0;
@@ -583,9 +583,8 @@ namespace GarveLor.Droid.ServiziLocalizzazione
                     _usernameUtilizzato = credo.Username;
                     _hostUtilizzato = credo.Host;
                     utenteApposto = "OK";
-                    Android.Locations.Location coordinate = location;
                     locationApposto = "OK";
-                    UnitOfWork ouw = new UnitOfWork(null,null);
+                    UnitOfWork uow = new UnitOfWork(null,null);
                     var credeValide = false;
                     var serverOnline = false;
                     UtenteEsportato utente = null;
@@ -597,7 +596,7 @@ namespace GarveLor.Droid.ServiziLocalizzazione
                     for (int i = 0; i < 4; i++)
                     {
                         if (serverOnline) break;
-                        EsitoLogin loginTry = await ouw.ContestoOnline.IsLoginValid(credo.Username, credo.Password, credo.Host, credo.Protocollo, credo.AccessToken, credo.RefreshToken);
+                        EsitoLogin loginTry = await uow.ContestoOnline.IsLoginValid(credo.Username, credo.Password, credo.Host, credo.Protocollo, credo.AccessToken, credo.RefreshToken);
 
                         if (loginTry == null)
                         {
@@ -630,30 +629,29 @@ namespace GarveLor.Droid.ServiziLocalizzazione
                     if (credeValide)
                     {
                         // Uses the access token from this login result rather than the stored one.
-                        await ouw.InitBackground(credo.Username, credo.Password, credo.Host, esitoLoginRilevato.AccessToken, credo.RefreshToken, credo.Protocollo);
+                        await uow.InitBackground(credo.Username, credo.Password, credo.Host, esitoLoginRilevato.AccessToken, credo.RefreshToken, credo.Protocollo);
 
-                        UtenteEsportato ute = utente;
                         
-                        locationApposto = $"Prov:{coordinate.Provider}";
+                        locationApposto = $"Prov:{location.Provider}";
                         // The server's user record decides the operator check here, whatever the
                         // stored flag says.
-                        if (ute.IsOperatore)
+                        if (utente.IsOperatore)
                         {
                             //Costruzione Modello
                             InfoLocalizzazione posizioneOperatore = new InfoLocalizzazione();
                             posizioneOperatore.DataRilevazione = DateTime.Now;
-                            posizioneOperatore.Latitudine = coordinate.Latitude;
-                            posizioneOperatore.Longitudine = coordinate.Longitude;
+                            posizioneOperatore.Latitudine = location.Latitude;
+                            posizioneOperatore.Longitudine = location.Longitude;
                             // Converts m/s to km/h. For example, 10 m/s becomes 36.
-                            posizioneOperatore.Velocita = coordinate.Speed * 3.6;
-                            posizioneOperatore.Direzione = coordinate.Bearing;
+                            posizioneOperatore.Velocita = location.Speed * 3.6;
+                            posizioneOperatore.Direzione = location.Bearing;
                             posizioneOperatore.LocalizzazioneAttiva = true;
                             // Set to the 20-minute age limit, not to the fix's Accuracy.
                             posizioneOperatore.Precisione = MinutiMassimiPosizione;
-                            posizioneOperatore.IdentificazioneCell = tokken;
+                            posizioneOperatore.IdentificazioneCell = identificativoTelefono;
                             posizioneOperatore.Background = true;
 
-                            var risultatoInvio= await ouw.ContestoOnline.RepositoryUtenti.SetLocalizzazioneDispositivoConErrore(posizioneOperatore,ouw);
+                            var risultatoInvio= await uow.ContestoOnline.RepositoryUtenti.SetLocalizzazioneDispositivoConErrore(posizioneOperatore,uow);
                             // Item1 is the success flag and Item2 carries the error text.
                             if (risultatoInvio.Item1)
                             {
