@@ -42,8 +42,16 @@ namespace GarveLor.Pages.Menu
             {
                 // Writes the base64 icon to "icona.png" in the local root folder, overwriting the
                 // previous one, so the path below refers to it.
-                await CyroLio.CostantiApp.UnitOfWork.ProviderLocale.WriteFileFromBase64("icona", imgaziend, ".png");
-                pathico = Path.Combine(CyroLio.CostantiApp.UnitOfWork.ProviderLocale.GetRootFolder(), "icona.png");
+                try
+                {
+                    await CyroLio.CostantiApp.UnitOfWork.ProviderLocale.WriteFileFromBase64("icona", imgaziend, ".png");
+                    pathico = Path.Combine(CyroLio.CostantiApp.UnitOfWork.ProviderLocale.GetRootFolder(), "icona.png");
+                }
+                catch (Exception ex)
+                {
+                    // The default app icon stays in place when the logo cannot be written.
+                    DebugHelper.WriteLine(ex);
+                }
             }
             LogoImmagine.Source = ImageSource.FromFile(pathico) ;
 
