@@ -31,18 +31,18 @@ namespace GarveLor.Pages.Expand
             // Set before the early return, so a timer still pending from an earlier visit keeps
             // running if the page reappears before its next tick.
             _rinnovaOrario = true;
-            TimeSpan interval = TimeSpan.FromSeconds(5);
+            TimeSpan interval = TimeSpan.FromSeconds(CyroLio.CostantiApp.SecondiRefreshUscite);
             if (_timerAttivo)
                 return;
 
             _timerAttivo = true;
-            Device.StartTimer(interval, AggiornaSensoriTempo);
+            Device.StartTimer(interval, AggiornaUsciteTempo);
 
             DebugHelper.WriteLine($"Creo i timer:{DateTime.Now:G}");
 
         }
 
-        private bool AggiornaSensoriTempo()
+        private bool AggiornaUsciteTempo()
         {
             // Errors are swallowed so one failed refresh does not stop the timer.
             try

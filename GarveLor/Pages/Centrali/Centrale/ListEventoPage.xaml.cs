@@ -23,7 +23,7 @@ namespace GarveLor.Pages.Centrali.Centrale
         {
             base.OnAppearing();
             _rinnovaOrario = true;
-            var refreshTime = TimeSpan.FromSeconds(10);
+            var refreshTime = TimeSpan.FromSeconds(CyroLio.CostantiApp.SecondiRefreshEventi);
             // Only one timer runs at a time; _rinnovaOrario is set first so a timer still pending
             // from before a quick disappear/appear keeps repeating instead of stopping.
             if (_timerAttivo)

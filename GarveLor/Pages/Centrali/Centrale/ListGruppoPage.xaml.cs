@@ -32,19 +32,19 @@ namespace GarveLor.Pages.Centrali.Centrale
 		{
 			base.OnAppearing();
 			_rinnovaOrario = true;
-			var ora = TimeSpan.FromSeconds(5);
+			var intervallo = TimeSpan.FromSeconds(CyroLio.CostantiApp.SecondiRefreshGruppi);
 			// Keeps repeated OnAppearing calls from starting a second timer while one is already
 			// running.
 			if (!_timerAttivo)
 			{
 				_timerAttivo = true;
 				// Uso Device.StartTimer perché è di default invocato nel thread della UI.
-				Device.StartTimer(ora, AggiornaSensoriTempo);
+				Device.StartTimer(intervallo, AggiornaGruppiTempo);
 				DebugHelper.WriteLine("Creo i timer:" + DateTime.Now.ToString("G"));
 			}
 		}
 
-		private bool AggiornaSensoriTempo()
+		private bool AggiornaGruppiTempo()
 		{
 			// Exceptions are logged here so a failed refresh doesn't escape the timer callback.
 			try

@@ -35,7 +35,7 @@ namespace GarveLor.Pages.Centrali.Centrale
       base.OnAppearing();
 
       _rinnovaOrario = true;
-      TimeSpan intervallo = TimeSpan.FromSeconds(5);
+      TimeSpan intervallo = TimeSpan.FromSeconds(CyroLio.CostantiApp.SecondiRefreshSensori);
 
       // A timer from an earlier appearance may still be pending; setting _rinnovaOrario above lets
       // it keep going instead of starting a second one.
