@@ -118,7 +118,7 @@ namespace GarveLor.Pages.Interventi
             EntryRicerca = new SearchBar
             {
                 HeightRequest = 50,
-                Placeholder = (string)((IMarkupExtension)new TranslateExtension { Text = "Interventi_Cerca" }).ProvideValue(null)
+                Placeholder = (string)new TranslateExtension { Text = "Interventi_Cerca" }.ProvideValue(null)
             };
             EntryRicerca.SetBinding(SearchBar.TextProperty, new Binding("FiltroRicerca", BindingMode.TwoWay));
             EntryRicerca.SetBinding(IsVisibleProperty, new Binding("Interventi", converter: objectToBoolConverter));
@@ -391,7 +391,7 @@ namespace GarveLor.Pages.Interventi
             // ProvideValue receives no service provider, so this only works while
             // TranslateExtension never uses it. The cast throws if the extension returns something
             // other than a string.
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace GarveLor.Pages.Menu
             {
                 var LogoBase64 = CostantiApp.UnitOfWork.ContestoOnline.DatiAzienda?.IconaAzienda;
                 // The default app icon stays in place when there is no logo data.
-                string Src = App.ConvertImage(String.Empty, "icon"); ;
+                string Src = App.ConvertImage(String.Empty, "icon");
                 if (!string.IsNullOrEmpty(LogoBase64))
                 {
                     // The logo is written to disk as icona.png and then loaded by path. A later

@@ -43,13 +43,13 @@ namespace GarveLor.ViewModels.Expand
         {
             // Colour text from ColorGetter is parsed as a hex string, so the getter must return
             // hex.
-            var color = (Color) Color.FromHex(ColorGetter.GetColor(priorita));
+            var color = Color.FromHex(ColorGetter.GetColor(priorita));
             return new AppointmentLabelsViewModel(priorita, color);
         }
 
         protected override AppointmentStatusViewModel ConvertStatus(StatoIntervento stato)
         {
-            var color = (Color)Color.FromHex(ColorGetter.GetColor(stato));
+            var color = Color.FromHex(ColorGetter.GetColor(stato));
             return new AppointmentStatusViewModel(stato, color);
         }
 
