@@ -177,9 +177,9 @@ namespace GarveLor
                 // The login races a 60000 ms (60 s) delay. If the delay finishes first, esitoLogin
                 // stays null and the result is handled like a missing connection. The login task
                 // is not cancelled, and its later result is ignored.
-                var timedOut = await Task.WhenAny(loginTask, Task.Delay(timeout));
+                var primoCompletato = await Task.WhenAny(loginTask, Task.Delay(timeout));
 
-                if (timedOut == loginTask)
+                if (primoCompletato == loginTask)
                     esitoLogin = loginTask.Result;
                 else
                     esitoLogin = null;
@@ -412,18 +412,18 @@ namespace GarveLor
                         if (centrale == null)
                             break;
 
-                        var vmCentrale = new GarveLor.Pages.Centrali.CentralePage(centrale.IdCliente != null)
+                        var paginaCentrale = new GarveLor.Pages.Centrali.CentralePage(centrale.IdCliente != null)
                         {
                             Title = centrale.ToString()
                         };
-                        var centraleVm = new GarveLor.ViewModels.Centrali.CentraleViewModel(centrale, vmCentrale);
-                        vmCentrale.BindingContext = centraleVm;
+                        var centraleVm = new GarveLor.ViewModels.Centrali.CentraleViewModel(centrale, paginaCentrale);
+                        paginaCentrale.BindingContext = centraleVm;
 
                         // On iOS the page is wrapped in a NoTabPage. Both the wrapper and the
                         // inner page get the same view model, so they show the same data.
                         pagina = Device.RuntimePlatform == Device.iOS
-                            ? (Page)new GarveLor.Pages.Centrali.NoTabPage(vmCentrale){BindingContext = centraleVm} //Voglio che i dati della Page siano uguali a quella contenuta nel NoTabPage
-                            : vmCentrale;
+                            ? (Page)new GarveLor.Pages.Centrali.NoTabPage(paginaCentrale){BindingContext = centraleVm} //Voglio che i dati della Page siano uguali a quella contenuta nel NoTabPage
+                            : paginaCentrale;
                         break;
 
                     case JalleNix.TipoNotificaPush.Ticket:

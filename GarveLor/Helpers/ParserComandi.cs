@@ -13,11 +13,11 @@ namespace GarveLor.Helpers
     /// </summary>
     public class ParserComandi : ParserComandiBase
     {
-        private readonly Page _prima;
+        private readonly Page _pagina;
 
-        public ParserComandi(Page prima)
+        public ParserComandi(Page pagina)
         {
-            _prima = prima;
+            _pagina = pagina;
         }
 
         protected override ComandoViewModelBase GeneraComandoViewModel(Guid idCentrale,
@@ -36,7 +36,7 @@ namespace GarveLor.Helpers
                 Comandi = listaComandi,
                 Chiave1 = chiave1,
                 Chiave2 = chiave2,
-                Page = _prima
+                Page = _pagina
             };
         }
 

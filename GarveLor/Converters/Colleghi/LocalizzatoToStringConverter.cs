@@ -11,12 +11,12 @@ namespace GarveLor.Converters.Colleghi
         public object Convert(object value, Type targetType, object parameter,
                               CultureInfo culture)
         {
-            var _desiderato = TextResources.Colleghi_Localizzato;
-            var _non_desiderato = TextResources.Colleghi_NonLocalizzato;
+            var localizzato = TextResources.Colleghi_Localizzato;
+            var nonLocalizzato = TextResources.Colleghi_NonLocalizzato;
             // Null counts as not located, so the label always shows one of the two texts.
             if (value == null)
             {
-                return _non_desiderato;
+                return nonLocalizzato;
             }
             else
             {
@@ -25,12 +25,12 @@ namespace GarveLor.Converters.Colleghi
 
                     // A value that is not a bool makes the cast throw and falls back to the
                     // not-located text.
-                    return (bool)value ? _desiderato : _non_desiderato;
+                    return (bool)value ? localizzato : nonLocalizzato;
                 }
                 catch
                 {
 
-                    return _non_desiderato;
+                    return nonLocalizzato;
                 }
             }
             

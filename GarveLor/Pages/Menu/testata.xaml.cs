@@ -35,17 +35,17 @@ namespace GarveLor.Pages.Menu
 
         private async Task SettaDaDatiAzienda()
         {
-            var imgaziend = CyroLio.CostantiApp.UnitOfWork.ContestoOnline.DatiAzienda?.IconaAzienda;
-            var pathico = App.ConvertImage(string.Empty, "icon");
+            var iconaAzienda = CyroLio.CostantiApp.UnitOfWork.ContestoOnline.DatiAzienda?.IconaAzienda;
+            var percorsoIcona = App.ConvertImage(string.Empty, "icon");
            
-            if (!string.IsNullOrEmpty(imgaziend))
+            if (!string.IsNullOrEmpty(iconaAzienda))
             {
                 // Writes the base64 icon to "icona.png" in the local root folder, overwriting the
                 // previous one, so the path below refers to it.
                 try
                 {
-                    await CyroLio.CostantiApp.UnitOfWork.ProviderLocale.WriteFileFromBase64("icona", imgaziend, ".png");
-                    pathico = Path.Combine(CyroLio.CostantiApp.UnitOfWork.ProviderLocale.GetRootFolder(), "icona.png");
+                    await CyroLio.CostantiApp.UnitOfWork.ProviderLocale.WriteFileFromBase64("icona", iconaAzienda, ".png");
+                    percorsoIcona = Path.Combine(CyroLio.CostantiApp.UnitOfWork.ProviderLocale.GetRootFolder(), "icona.png");
                 }
                 catch (Exception ex)
                 {
@@ -53,7 +53,7 @@ namespace GarveLor.Pages.Menu
                     DebugHelper.WriteLine(ex);
                 }
             }
-            LogoImmagine.Source = ImageSource.FromFile(pathico) ;
+            LogoImmagine.Source = ImageSource.FromFile(percorsoIcona) ;
 
             // The XAML default name stays when the company name is null, empty or whitespace.
             if (!string.IsNullOrWhiteSpace(CyroLio.CostantiApp.UnitOfWork.ContestoOnline.DatiAzienda?.NomeAzienda))

@@ -47,9 +47,9 @@ namespace GarveLor.Pages.Root
             }
 
             if ( App.Utente.PuoVisualizzareInfoInterventi ) {
-                var pc = new ListInterventoPage();
-                pc.BindingContext = new ListInterventoViewModel( pc, null, null );
-                Children.Add( LoadTab( pc, TextResources.MainTabs_Interventi, "menu_interventi", false ) );
+                var paginaInterventi = new ListInterventoPage();
+                paginaInterventi.BindingContext = new ListInterventoViewModel( paginaInterventi, null, null );
+                Children.Add( LoadTab( paginaInterventi, TextResources.MainTabs_Interventi, "menu_interventi", false ) );
             }
 
             // Buffer and QR tabs are for operators only; the buffer also needs the events

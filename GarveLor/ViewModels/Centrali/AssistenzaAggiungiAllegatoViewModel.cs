@@ -94,7 +94,7 @@ namespace GarveLor.ViewModels.Centrali
 
                 // If the user cancels, the result is null and the current attachment stays
                 // unchanged.
-                var fotoDaGalleria = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
+                var fotoScattata = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
                 {
                     AllowCropping = true,
                     SaveToAlbum = true,
@@ -102,23 +102,23 @@ namespace GarveLor.ViewModels.Centrali
                     PhotoSize = PhotoSize.Large,
                     CompressionQuality = 92
                 });
-                if (fotoDaGalleria == null)
+                if (fotoScattata == null)
                 {
                     return;
                 }
                 // The whole image is loaded into memory before Base64 encoding; its size grows by
                 // about a third, e.g. 3 MB becomes 4 MB of text.
-                var stream = fotoDaGalleria.GetStream();
+                var stream = fotoScattata.GetStream();
                 using (var ms = new MemoryStream())
                 {
                     stream.CopyTo(ms);
 
                     Base64 = Convert.ToBase64String(ms.ToArray());
                 }
-                Source = fotoDaGalleria.Path;
+                Source = fotoScattata.Path;
                 // Name taken after the last '/'; e.g. "/a/b/IMG_1.jpg" gives "IMG_1.jpg" and
                 // extension ".jpg". A name with no dot yields the whole name as extension.
-                FileNameOriginale = fotoDaGalleria.Path.Split('/').Last();
+                FileNameOriginale = fotoScattata.Path.Split('/').Last();
                 Estensione = "." + FileNameOriginale.Split('.').Last();
             }
             catch (Exception ex)

@@ -19,9 +19,9 @@ namespace GarveLor.Pages.Centrali.Centrale
 			if (cvm != null)
 			{
                 // A ListComandiViewModel context receives the item as the base command type.
-                ComandoViewModelBase rm = (ComandoViewModelBase)e.Item;
+                ComandoViewModelBase comando = (ComandoViewModelBase)e.Item;
 				
-                cvm.Tap.Execute(rm);
+                cvm.Tap.Execute(comando);
 			}
             else
             {

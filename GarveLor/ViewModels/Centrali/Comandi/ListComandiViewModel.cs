@@ -26,15 +26,15 @@ namespace GarveLor.ViewModels.Centrali.Comandi
         {
             // The code is asked for as a masked password entry with an empty default, so the field
             // always starts blank.
-            var messaggio = await UserDialogs.Instance.PromptAsync(messaggioCodiceCentrale,
+            var risultato = await UserDialogs.Instance.PromptAsync(messaggioCodiceCentrale,
                 messaggioTitoloMessaggioAttenzione, messaggioOk, messaggioAnnulla, "", InputType.Password);
 
             // Ok and Codice come straight from the prompt, so on cancel Ok is false and the caller
             // must ignore Codice.
             return new ComandoViewModelBase.RisultatoRichiesta()
             {
-                Ok = messaggio.Ok,
-                Codice = messaggio.Text
+                Ok = risultato.Ok,
+                Codice = risultato.Text
             };
         }
 
