@@ -98,7 +98,7 @@ namespace ModelProject
             {
                 var stato = this.StatoIntervento;
                 if (stato == TicketEnumerazioni.StatoIntervento.Terminato && RichiestoProseguimentoLavoro && !InterventoSuccessivoTerminato)
-                    stato = (TicketEnumerazioni.StatoIntervento)107;
+                    stato = TicketEnumerazioni.StatoIntervento.Interrotto;
 
                 return stato;
             }
