@@ -417,10 +417,10 @@ namespace MobileDAL
                 uow = CostantiApp.UnitOfWork;
             var l = await uow.ContestoOnline.RepositoryUtenti.LoginFromRefreshToken();
             var accessToken = l.Item1;
-            var error = l.Item2;
-            if (error != null)
+            var refreshToken = l.Item2;
+            if (refreshToken != null)
             {
-                CostantiApp.SetTokens(accessToken, error, true);
+                CostantiApp.SetTokens(accessToken, refreshToken, true);
             }
             else
             {

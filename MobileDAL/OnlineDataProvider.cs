@@ -64,11 +64,11 @@ namespace MobileDAL
                         {
                             var l = await repo.LoginFromRefreshToken();
                             var accessToken2 = l.Item1;
-                            var error = l.Item2;
+                            var nuovoRefreshToken = l.Item2;
 
-                            if (error != null)
+                            if (nuovoRefreshToken != null)
                             {
-                                CostantiApp.SetTokens(accessToken2, error, true);
+                                CostantiApp.SetTokens(accessToken2, nuovoRefreshToken, true);
                             }
                             else
                             {
@@ -130,11 +130,11 @@ namespace MobileDAL
         {
             string web = CrittografaPasswordMobile(password);
             RepositoryUtenti repo = new RepositoryUtenti(username, web, host);
-            EsitoLoginApp w = await repo.Login(username, web, host);
-            if (w.result == LoginWithCredentialsResult.Ok)
-                CostantiApp.SetTokens(w.accessToken, w.refreshToken, true);
+            EsitoLoginApp esito = await repo.Login(username, web, host);
+            if (esito.result == LoginWithCredentialsResult.Ok)
+                CostantiApp.SetTokens(esito.accessToken, esito.refreshToken, true);
 
-            return (w.result, w.accessToken, w.refreshToken);
+            return (esito.result, esito.accessToken, esito.refreshToken);
         }
 
         public async Task Init(string username, string password, string host, string accessToken, string refreshToken, int protocollo, bool inizializzaParametriApplicazione = true)

@@ -33,15 +33,13 @@ namespace MobileDAL
 
         public async Task<DatiAzienda> GetDatiAzienda()
         {
-            var r = await ConnettoreWeb.Deserializza<DatiAzienda>("DatiAzienda", "api/azienda", _host);
-            return r;
+            return await ConnettoreWeb.Deserializza<DatiAzienda>("DatiAzienda", "api/azienda", _host);
 
         }
 
         public async Task<ParametriApp> GetParametriApp()
         {
-            var r = await ConnettoreWeb.Deserializza<ParametriApp>("GetParametriApp", "api/azienda", _host);
-            return r;
+            return await ConnettoreWeb.Deserializza<ParametriApp>("GetParametriApp", "api/azienda", _host);
         }
 
         public async Task<string> UpdateLoghi(byte[] icona, byte[] logo)
@@ -51,8 +49,7 @@ namespace MobileDAL
                 c.Add(new ByteArrayContent(icona), "icona", @"icona.jpg");
             if (logo != null && logo.Length > 0)
                 c.Add(new ByteArrayContent(logo), "logo", @"logo.jpg");
-            var r = await ConnettoreWeb.RichiestaPost(ConnettoreWeb.GetPath("UpdateLoghi", "api/azienda", _host), c, 60, true);
-            return r;
+            return await ConnettoreWeb.RichiestaPost(ConnettoreWeb.GetPath("UpdateLoghi", "api/azienda", _host), c, 60, true);
         }
     }
 }

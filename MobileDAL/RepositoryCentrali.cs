@@ -28,10 +28,10 @@ namespace MobileDAL
         {
             // Any reply that is not "true" or "false" (null, an error text, an empty body) counts
             // as true, so callers assume the user has panels and go on to load them.
-            string richiesta = await ConnettoreWeb.Richiesta("Any", "api/CentraleApi", _host);
+            string risposta = await ConnettoreWeb.Richiesta("Any", "api/CentraleApi", _host);
 
             bool valore;
-            if (bool.TryParse(richiesta, out valore))
+            if (bool.TryParse(risposta, out valore))
             {
                 return valore;
             }

@@ -42,15 +42,15 @@ namespace MobileDAL
         {
             // A blank or whitespace code is sent as null. Any other code is AES-encrypted with the
             // password and sent as Base64, never as plain text.
-            string codiceHash = null;
+            string codiceCrittografato = null;
             if(!string.IsNullOrWhiteSpace(codice))
             {
-                codiceHash = Convert.ToBase64String(new CrittografiaMobileStandard().EseguiCrittografiaAes(codice, _password));
+                codiceCrittografato = Convert.ToBase64String(new CrittografiaMobileStandard().EseguiCrittografiaAes(codice, _password));
             }
 
             var richiesta = new Dictionary<string, string>()
             {
-                {"codice", codiceHash},
+                {"codice", codiceCrittografato},
                 {"usernameComando", usernameComando},
                 {"idCentrale", idCentrale.ToString()},
                 {"chiave1", tipoComando.ToString()},

@@ -101,11 +101,11 @@ namespace MobileDAL
 		/// server's. The bool is written by its ToString as "True" or "False", and the query name
 		/// is ignoraSedeOperatore, not the parameter's own name.
 		/// </summary>
-		public async Task<InformazioniDistanzaEsportate> GetDistanzaIntervento(Guid idIntervento, CalcolaDistanza tipoCacolo, TipoMetodologiaSvolgimento tipoMetodologiaSvolgimento, bool ignoraSedeTecnico)
+		public async Task<InformazioniDistanzaEsportate> GetDistanzaIntervento(Guid idIntervento, CalcolaDistanza tipoCalcolo, TipoMetodologiaSvolgimento tipoMetodologiaSvolgimento, bool ignoraSedeTecnico)
 		{
 			return await ConnettoreWeb.Deserializza<InformazioniDistanzaEsportate>("GetDistanzaIntervento",
 				"api/InterventoApi", _host,
-				"idIntervento=" + idIntervento + "&tipoCalcoloDistanza=" + (int)tipoCacolo + "&tipoMetodologiaSvolgimento=" + (int)tipoMetodologiaSvolgimento + "&ignoraSedeOperatore=" + ignoraSedeTecnico, statoConnessione: false);
+				"idIntervento=" + idIntervento + "&tipoCalcoloDistanza=" + (int)tipoCalcolo + "&tipoMetodologiaSvolgimento=" + (int)tipoMetodologiaSvolgimento + "&ignoraSedeOperatore=" + ignoraSedeTecnico, statoConnessione: false);
 		}
 
 		/// <summary>
@@ -155,13 +155,13 @@ namespace MobileDAL
 			// request is still sent.
 			var posizione = await CostantiApp.UnitOfWork.ProviderDevice.GetPosizioneCorrente();
 
-			var stringaPosizione = "idIntervento=" + idIntervento + "&operazione=" + (int)operazione;
+			var parametri = "idIntervento=" + idIntervento + "&operazione=" + (int)operazione;
 			if (!String.IsNullOrWhiteSpace(commento))
 			{
 				// The comment is URL-encoded because it is free text and could contain '&' or '='
 				// that would split the query. Null or whitespace-only comments are dropped
 				// entirely.
-				stringaPosizione += "&commento=" + WebUtility.UrlEncode(commento);
+				parametri += "&commento=" + WebUtility.UrlEncode(commento);
 			}
 
 			if (posizione != null)
@@ -169,10 +169,10 @@ namespace MobileDAL
 				// InvariantCulture keeps the decimal separator a dot. Under a culture such as
 				// Italian a comma would be written instead, and the server would misread the
 				// coordinates.
-				stringaPosizione = stringaPosizione + "&latitudine=" + posizione.Latitudine.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&longitudine=" + posizione.Longitudine.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				parametri = parametri + "&latitudine=" + posizione.Latitudine.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&longitudine=" + posizione.Longitudine.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 
-			var risultato = await ConnettoreWeb.Richiesta("SetOperazioneOperatoreIntervento", "api/InterventoApi", _host, stringaPosizione);
+			var risultato = await ConnettoreWeb.Richiesta("SetOperazioneOperatoreIntervento", "api/InterventoApi", _host, parametri);
 
 			return risultato;
 		}

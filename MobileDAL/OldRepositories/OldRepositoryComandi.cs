@@ -39,7 +39,7 @@ namespace MobileDAL.OldRepositories
 			// TipoComando tells the server which request type is inside the encrypted payload;
 			// here 2 pairs with RichiestaListaComandi, and changing either side alone sends a
 			// payload the server will read as another request.
-			tr.TipoComando = 2;
+			tr.TipoComando = TrasmissioneGenerica.LISTACOMANDI;
 			trCodificata = Serializzazione.ToSerializzato<LibreriaComunicazioneComandi.ModelliComandi.TrasmissioneGenerica>(tr);
 
 			// The envelope is Base64 encoded after UTF-8 so the XML, and any non-ASCII text in it,
@@ -47,7 +47,6 @@ namespace MobileDAL.OldRepositories
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
 			
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -93,12 +92,11 @@ namespace MobileDAL.OldRepositories
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
 			// Same TipoComando 13 as EseguiComandoOperatore; both send a RichiestaComando, and
 			// this one sets the extra fields and TiPassoParametriGiusti = false.
-			tr.TipoComando = 13;
-			var tr2 = Serializzazione.ToSerializzato<LibreriaComunicazioneComandi.ModelliComandi.TrasmissioneGenerica>(tr);
+			tr.TipoComando = TrasmissioneGenerica.COMANDODIRECT;
+			var trCodificata = Serializzazione.ToSerializzato<LibreriaComunicazioneComandi.ModelliComandi.TrasmissioneGenerica>(tr);
 
-			var byteArray = System.Text.Encoding.UTF8.GetBytes(tr2);
+			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -131,12 +129,11 @@ namespace MobileDAL.OldRepositories
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 13;
+			tr.TipoComando = TrasmissioneGenerica.COMANDODIRECT;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -164,12 +161,11 @@ namespace MobileDAL.OldRepositories
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 4;
+			tr.TipoComando = TrasmissioneGenerica.CHIUSURAALLARME;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -198,9 +194,9 @@ namespace MobileDAL.OldRepositories
 		{
 			string trCodificata = "";
 			var tr = GeneraTrasmissioneGenerica(_username, true);
-			var versione = new CreazioneCentrale()
+			var comando = new CreazioneCentrale()
 			{
-				TipoRichiesta = 0,
+				TipoRichiesta = (int)TipoRichiesta.CreazioneCentrale,
 				NomeCentrale = nomeCentrale,
 				Indirizzo = indirizzo,
 				IdPersonalizzato = idPersonalizzato,
@@ -231,19 +227,18 @@ namespace MobileDAL.OldRepositories
 			// A model is optional when creating a panel; IdModello keeps its default if none is
 			// given.
 			if (modello != null)
-				versione.IdModello = modello.Id;
+				comando.IdModello = modello.Id;
 
-			string subtrasm = Serializzazione.ToSerializzato(versione);
+			string subtrasm = Serializzazione.ToSerializzato(comando);
 
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 5;
+			tr.TipoComando = TrasmissioneGenerica.CREAZIONECENTRALE;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -265,9 +260,9 @@ namespace MobileDAL.OldRepositories
 		{
 			string trCodificata = "";
 			var tr = GeneraTrasmissioneGenerica(_username, true);
-			var versione = new CreazioneCentrale()
+			var comando = new CreazioneCentrale()
 			{
-				TipoRichiesta = 1,
+				TipoRichiesta = (int)TipoRichiesta.ModificaPeriferica,
 				IdModello = modello.Id,
 				TipoPerifericaComunicazione = tipoPeriferica.Id == -1 ? (int?)null : tipoPeriferica.Id,
 				Username = username,
@@ -286,17 +281,16 @@ namespace MobileDAL.OldRepositories
 			};
 
 
-			string subtrasm = Serializzazione.ToSerializzato(versione);
+			string subtrasm = Serializzazione.ToSerializzato(comando);
 
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 9;
+			tr.TipoComando = TrasmissioneGenerica.MODIFICAPERIFERICACOMUNICAZIONE;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -318,12 +312,11 @@ namespace MobileDAL.OldRepositories
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 19;
+			tr.TipoComando = TrasmissioneGenerica.TESTPERIFERICACOMUNICAZIONE;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -371,12 +364,11 @@ namespace MobileDAL.OldRepositories
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 6;
+			tr.TipoComando = TrasmissioneGenerica.AGGIUNGINOTA;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -402,12 +394,11 @@ namespace MobileDAL.OldRepositories
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 8;
+			tr.TipoComando = TrasmissioneGenerica.LISTACODICEUTENTE;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -430,12 +421,11 @@ namespace MobileDAL.OldRepositories
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 7;
+			tr.TipoComando = TrasmissioneGenerica.CAMBIOCODICEUTENTE;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{
@@ -466,12 +456,11 @@ namespace MobileDAL.OldRepositories
 			var crit = new CrittografiaMobileStandardProject.CrittografiaMobileStandard();
 			tr.LivelloCrypto = 1;
 			tr.SubTrasmissione = crit.EseguiCrittografiaAes(subtrasm, _password);
-			tr.TipoComando = 40;
+			tr.TipoComando = TrasmissioneGenerica.RICHIESTADISTANZACOLLEGHI;
 			trCodificata = Serializzazione.ToSerializzato(tr);
 
 			var byteArray = System.Text.Encoding.UTF8.GetBytes(trCodificata);
 			var base64 = Convert.ToBase64String(byteArray);
-			int base64Length = base64.Length;
 
 			var values = new Dictionary<string, string>
 			{

@@ -193,23 +193,23 @@ namespace MobileDAL.OldRepositories
             try
             {
                 string completeMessage = "";
-                TrasmissioneGenerica trasmission = GeneraTrasmissioneGenerica(_username, true);
+                TrasmissioneGenerica trasmissione = GeneraTrasmissioneGenerica(_username, true);
                 string jslocalizz = localizzazione.ToSerializzato();
                 CrittografiaMobileStandard crypto = new CrittografiaMobileStandard();
-                trasmission.LivelloCrypto = 1;
-                trasmission.SubTrasmissione = crypto.EseguiCrittografiaAes(jslocalizz, _password);
-                trasmission.TipoComando = 1;
-                completeMessage = trasmission.ToSerializzato();
-                string comandoOff = ((Convert.ToBase64String(Encoding.UTF8.GetBytes(completeMessage))));
+                trasmissione.LivelloCrypto = 1;
+                trasmissione.SubTrasmissione = crypto.EseguiCrittografiaAes(jslocalizz, _password);
+                trasmissione.TipoComando = TrasmissioneGenerica.LOCALIZZAZIONE;
+                completeMessage = trasmissione.ToSerializzato();
+                string messaggio = ((Convert.ToBase64String(Encoding.UTF8.GetBytes(completeMessage))));
                 Dictionary<string, string> formValue = new Dictionary<string, string>
             {
-                { "messaggio", comandoOff},
+                { "messaggio", messaggio},
                 
             };
-                string isOKFalse = await ConnettoreWeb.RichiestaPost(ConnettoreWeb.GetPath("InoltraComando", "Centrali", _host, "", false), formValue, 60);
+                string risposta = await ConnettoreWeb.RichiestaPost(ConnettoreWeb.GetPath("InoltraComando", "Centrali", _host, "", false), formValue, 60);
                 DebugHelper.WriteLine("INVIO LOCATION RIUSCITO");
-                SendAnalytics("INVIO LOCATION RIUSCITO,RISP: " + isOKFalse);
-                return isOKFalse == "OK";
+                SendAnalytics("INVIO LOCATION RIUSCITO,RISP: " + risposta);
+                return risposta == "OK";
             }
             catch (Exception exc)
             {
