@@ -255,9 +255,9 @@ namespace GarveLor.Tests
 
             var intent = IntentDaOra();
             Ui.QueueAnswers("y", "y");
-            await Tocca<ContattoEsportato>(pagina, c => c.Tipo == 1);
+            await Tocca<ContattoEsportato>(pagina, c => c.Tipo == (int)JalleNix.TipoContatto.Telefono);
             await AppInProva.Attendi(() => intent().Length == 1);
-            await Tocca<ContattoEsportato>(pagina, c => c.Tipo == 2);
+            await Tocca<ContattoEsportato>(pagina, c => c.Tipo == (int)JalleNix.TipoContatto.Email);
             await AppInProva.Attendi(() => intent().Length == 2);
             Assert.Equal(new[] { (Intent.ActionDial, "tel:+39 333 9876543"), (Intent.ActionView, "mailto:giulia.verdi@panificioverdi.test") },
                 intent().Select(i => (i.Action, i.Data.ToString())));

@@ -121,7 +121,7 @@ namespace GarveLor.Tests
             return percorso;
         }
 
-        private static string Codice(int tipo, string id) => $"PSSZ{tipo:000}Z{Guid.Parse(id):N}".ToUpperInvariant();
+        private static string Codice(TicketEnumerazioni.TipologieQrcodePss tipo, string id) => $"PSSZ{(int)tipo:000}Z{Guid.Parse(id):N}".ToUpperInvariant();
 
         [Fact]
         public async Task J41_ScansioneQrCentraleInterventoPassaggioEEstraneo()
@@ -131,18 +131,18 @@ namespace GarveLor.Tests
             var prova = await AppInProva.AvviaAsync(AppInProva.Operatore, AppInProva.PasswordOperatore);
             await AppInProva.AttendiPagina<ListCentralePage>();
 
-            Ui.QueueAnswers(ImmagineQr(prova, Codice(1, negozio)));
+            Ui.QueueAnswers(ImmagineQr(prova, Codice(TicketEnumerazioni.TipologieQrcodePss.Centrale, negozio)));
             await AppInProva.ApriMenu(MenuType.Qr);
             // The panel's tabbed page shows its first tab.
             var scansione = await AppInProva.AttendiPagina<ScansioneQrCodePage>();
             await AppInProva.Attendi(() => scansione.Navigation.NavigationStack.Last() is CentralePage);
             await Ui.RunAsync(() => scansione.Navigation.PopAsync());
 
-            Ui.QueueAnswers(ImmagineQr(prova, Codice(3, "1e000000-0000-4000-8000-000000000003")));
+            Ui.QueueAnswers(ImmagineQr(prova, Codice(TicketEnumerazioni.TipologieQrcodePss.Intervento, "1e000000-0000-4000-8000-000000000003")));
             await AppInProva.AttendiPagina<InterventoPage>(p => p.Title == "Manutenzione semestrale impianto");
             await Ui.RunAsync(() => scansione.Navigation.PopAsync());
 
-            Ui.QueueAnswers(ImmagineQr(prova, Codice(11, negozio)), "Ok");
+            Ui.QueueAnswers(ImmagineQr(prova, Codice(TicketEnumerazioni.TipologieQrcodePss.PassaggioCentrale, negozio)), "Ok");
             await AppInProva.AttendiDialogo("Passaggio registrato presso Panificio Verdi - Negozio");
             lock (prova.Stato.Blocco)
             {

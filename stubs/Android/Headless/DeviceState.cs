@@ -84,7 +84,7 @@ namespace Android.Headless
         {
             lock (_lock)
             {
-                SdkInt = 29;
+                SdkInt = (int)Android.OS.BuildVersionCodes.Q;
                 Manufacturer = "unknown";
                 Model = "Android SDK built for x86";
                 Device = "generic_x86";
