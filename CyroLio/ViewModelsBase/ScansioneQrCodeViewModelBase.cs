@@ -25,7 +25,7 @@ namespace CyroLio.ViewModelsBase
 
         protected abstract void NavigaAdIntervento(InterventoEsportato intervento);
 
-        protected abstract Task MostraMessagggio(string titolo, string testo);
+        protected abstract Task MostraMessaggio(string titolo, string testo);
 
         private bool _inUtilizzo;
 
@@ -45,7 +45,7 @@ namespace CyroLio.ViewModelsBase
                 Match match = Regex.Match(scansione, PatternDecodificaQr);
                 if (!match.Success)
                 {
-                    await MostraMessagggio("Rilevato valore non valido", scansione);
+                    await MostraMessaggio("Rilevato valore non valido", scansione);
                     return true;
                 }
                 // The regex guarantees three digits, so this parse cannot overflow; type numbers
@@ -61,7 +61,7 @@ namespace CyroLio.ViewModelsBase
                         }
                         else
                         {
-                            await MostraMessagggio("Non trovata", $"Centrale {codice} non trovata");
+                            await MostraMessaggio("Non trovata", $"Centrale {codice} non trovata");
                             return true;
                         }
                     case TipologieQrcodePss.Passaggio:
@@ -71,7 +71,7 @@ namespace CyroLio.ViewModelsBase
                         }
                         else
                         {
-                            await MostraMessagggio("Non trovata", $"Centrale {codice} non trovata");
+                            await MostraMessaggio("Non trovata", $"Centrale {codice} non trovata");
                             return true;
                         }
                     case TipologieQrcodePss.Intervento:
@@ -81,7 +81,7 @@ namespace CyroLio.ViewModelsBase
                         }
                         else
                         {
-                            await MostraMessagggio("Non trovato", $"Intervento {codice} non trovato");
+                            await MostraMessaggio("Non trovato", $"Intervento {codice} non trovato");
                             return true;
                         }
                     // These types are accepted without doing anything and without showing a
@@ -90,7 +90,7 @@ namespace CyroLio.ViewModelsBase
                     case TipologieQrcodePss.Ticket:
                         return true;
                     default:
-                        await MostraMessagggio("Tipologia non supportata", scansione);
+                        await MostraMessaggio("Tipologia non supportata", scansione);
                         return true;
                 }
             }
@@ -99,7 +99,7 @@ namespace CyroLio.ViewModelsBase
             #pragma warning restore CS0168 // The variable 'ex' is declared but never used
             {
                 // Not awaited, so the flag is reset in finally before the message closes.
-                MostraMessagggio("Errore nella gestione", scansione);
+                MostraMessaggio("Errore nella gestione", scansione);
                 return true;
             }
             finally
@@ -146,15 +146,15 @@ namespace CyroLio.ViewModelsBase
                 }
                 if (esito==null)
                 {
-                    MostraMessagggio("Errore", "Errore di comunicazione");
+                    MostraMessaggio("Errore", "Errore di comunicazione");
                 }
                 else if (esito.Salvato)
                 {
-                    MostraMessagggio("Passaggio", esito.Messaggio ?? "Il passaggio è stato registrato");
+                    MostraMessaggio("Passaggio", esito.Messaggio ?? "Il passaggio è stato registrato");
                 }
                 else
                 {
-                    MostraMessagggio("Errore", esito.Errore);
+                    MostraMessaggio("Errore", esito.Errore);
                 }
                 return true;
             }

@@ -58,7 +58,7 @@ namespace GarveLor.ViewModels.Tecnico
             _page.Navigation.PushAsync(interventoPage);
         }
 
-        protected override async Task MostraMessagggio(string titolo, string testo)
+        protected override async Task MostraMessaggio(string titolo, string testo)
         {
             await _page.DisplayAlert(titolo, testo, TextResources.Ok);
         }
