@@ -95,13 +95,7 @@ namespace MobileDAL
             {
                 // The SSL probe runs first so that ConnettoreWeb.SslForzato is set before the
                 // login address is built; the result itself is not checked here.
-                try
-                {
-                    ConnettoreWeb.SslForzato = await ConnettoreWeb.IsPageAvaible(ConnettoreWeb.GetPath("Test", "interfacciamento", host, "", true), 20);
-                }
-                catch (Exception)
-                {
-                }
+                await GetSsl(host);
 
                 Dictionary<string, string> tokenDetails = new Dictionary<string, string>
                 {
@@ -200,13 +194,13 @@ namespace MobileDAL
         /// <summary>
         /// Probes the test page with a 20 second timeout and stores the result in
         /// ConnettoreWeb.SslForzato, which later requests rely on. Any exception yields false and
-        /// leaves the flag unchanged.
+        /// leaves the flag unchanged. Without a host the constructor's is probed.
         /// </summary>
-        public async Task<bool> GetSsl()
+        public async Task<bool> GetSsl(string host = null)
         {
             try
             {
-                var info = await ConnettoreWeb.IsPageAvaible(ConnettoreWeb.GetPath("Test", "interfacciamento", _host, "", true), 20);
+                var info = await ConnettoreWeb.IsPageAvaible(ConnettoreWeb.GetPath("Test", "interfacciamento", host ?? _host, "", true), 20);
                 ConnettoreWeb.SslForzato = info;
                 return info;
 
