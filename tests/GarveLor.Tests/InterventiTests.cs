@@ -321,7 +321,7 @@ namespace GarveLor.Tests
         public async Task RicercaInterventiPerParole()
         {
             // The shop panel's interventions: INT-0001 (battery), INT-0002 (door sensor), INT-0004 (camera), client 101.
-            var (_, centrale) = await ComandiTests.ApriCentrale(ComandiTests.Negozio);
+            var (prova, centrale) = await ComandiTests.ApriCentrale(ComandiTests.Negozio);
             await ComandiTests.ApriAltro(centrale, "Interventi");
             var pagina = await AppInProva.AttendiPagina<ListInterventoPage>();
             var vm = await Ui.RunAsync(() => (ListInterventoViewModel)pagina.BindingContext);
@@ -340,6 +340,15 @@ namespace GarveLor.Tests
             Assert.Empty(await Cerca("batteria telecamera"));
             Assert.Equal(new[] { "INT-0001", "INT-0002", "INT-0004" }, await Cerca("101"));
             Assert.Equal(3, (await Cerca(" ")).Length);
+
+            // A search after a reload that got no answer keeps the list shown.
+            lock (prova.Stato.Blocco)
+                prova.Stato.UsernameSessione = null;
+            Ui.QueueAnswers("Ok");
+            await Ui.RunAsync(() => vm.Refresh.Execute(null));
+            await AppInProva.AttendiDialogo("Nessuna connessione");
+            Assert.Equal(3, (await Cerca("batteria")).Length);
+            Assert.Empty(Ui.Errors);
         }
 
         [Fact]

@@ -197,6 +197,10 @@ namespace CyroLio.ViewModelsBase.Intereventi
         /// </summary>
         protected void ExeFiltra(string filtro)
         {
+            // Nothing to filter before the first successful load.
+            if (_interventiTotali == null)
+                return;
+
             if (string.IsNullOrEmpty(filtro))
             {
                 //ripristina tutti gli interventi

@@ -834,6 +834,10 @@ namespace CyroLio.ViewModelsBase.Intereventi
         public ICommand Filtra { get; private set; }
         protected void ExeFiltra(string filtro)
         {
+            // Nothing to filter before the first successful download.
+            if (_articoliTotali == null)
+                return;
+
             if (string.IsNullOrEmpty(filtro))
             {
                 Articoli = new ObservableCollection<ArticoloViewModel>(_articoliTotali);
