@@ -139,6 +139,17 @@ namespace GarveLor.Tests
             await Ui.RunAsync(() => pagina.FindByName<DatePicker>("PickerData").Date = DateTime.Today.AddDays(-2));
             await AppInProva.Attendi(() => vm.Eventi.Count == 1);
             Assert.Equal(new[] { 1 }, await Numeri(vm));
+
+            // A panel with no events yet gets its first one at the next poll.
+            await Ui.RunAsync(() => centrale.Navigation.PopAsync());
+            await AppInProva.Attendi(() => vmElenco.Centrali?.Count == 3);
+            var senzaEventi = await ApriCentrale(elenco, vmElenco, "1002");
+            var vmVuoto = await Eventi(await Ui.RunAsync(() => senzaEventi.Children[0]), 0);
+            lock (prova.Stato.Blocco)
+                prova.Stato.AggiungiEvento(prova.Stato.Centrali.First(c => c.Centrale.IdNumerico == "1002"),
+                    "Allarme zona 1 Ingresso", "Allarme intrusione", TipoAllarmeEvento.Allarme, "Allarme", "f44336");
+            await Ui.RunAsync(() => vmVuoto.AggiornaTemporizzato());
+            await AppInProva.Attendi(() => vmVuoto.Eventi.Count == 1);
             Assert.Empty(Ui.Errors);
         }
 

@@ -253,8 +253,9 @@ namespace CyroLio.ViewModelsBase.Centrali.Eventi
         public string StringUltimoAggiornamento { get; protected set; }
 
         /// <summary>
-        /// Periodic poll for events newer than the first shown; a flag skips overlapping calls, and
-        /// the finally block always clears it, early returns included.
+        /// Periodic poll for events newer than the first shown, or since Partenza when none is shown;
+        /// a flag skips overlapping calls, and the finally block always clears it, early returns
+        /// included.
         /// </summary>
         public async Task AggiornaTemporizzato()
         {
@@ -278,24 +279,22 @@ namespace CyroLio.ViewModelsBase.Centrali.Eventi
                 }
 
                 if (Eventi.Any())
-                {
                     partenza = Eventi.First().Data;
-                    var inizio = DateTime.Now;
-                    var eventi = await CostantiApp.UnitOfWork.ContestoOnline.RepositoryStorici.GetEventiCentrale(_idCentrale, partenza);
-                    // Eventi is checked again because it may have been replaced or cleared during
-                    // the await.
-                    if (eventi == null || Eventi == null)
-                        return;
-                    VerificaEsistenza(Eventi, eventi);
-                    var tempo = DateTime.Now - inizio;
-                    DebugHelper.WriteLine($"Ho trovato {eventi.Count} nuovi eventi ({tempo.TotalSeconds:0.00} sec)");
-                    if (eventi.Any())
-                    {
-                        var lista = eventi;
-                        lista.AddRange(Eventi);
-                        Eventi = Filtra(lista);
-                        StringUltimoAggiornamento = DateTime.Now.ToString("HH:mm:ss");
-                    }
+                var inizio = DateTime.Now;
+                var eventi = await CostantiApp.UnitOfWork.ContestoOnline.RepositoryStorici.GetEventiCentrale(_idCentrale, partenza);
+                // Eventi is checked again because it may have been replaced or cleared during
+                // the await.
+                if (eventi == null || Eventi == null)
+                    return;
+                VerificaEsistenza(Eventi, eventi);
+                var tempo = DateTime.Now - inizio;
+                DebugHelper.WriteLine($"Ho trovato {eventi.Count} nuovi eventi ({tempo.TotalSeconds:0.00} sec)");
+                if (eventi.Any())
+                {
+                    var lista = eventi;
+                    lista.AddRange(Eventi);
+                    Eventi = Filtra(lista);
+                    StringUltimoAggiornamento = DateTime.Now.ToString("HH:mm:ss");
                 }
             }
             finally
