@@ -252,8 +252,7 @@ namespace MobileDAL
                     comando);
 
 
-            // Only a missing reply is turned into null here.
-            if (risposta == null)
+            if (risposta == null || risposta == "COMM_ERROR")
                 return null;
 
             return JsonConvert.DeserializeObject<List<UtenteComandiEsportato>>(risposta);
